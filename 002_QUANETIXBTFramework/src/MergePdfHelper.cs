@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.util;
 
 namespace QUANETIX.BT.Framework
 {
@@ -108,7 +109,7 @@ namespace QUANETIX.BT.Framework
                     for (int i = 1; i <= nReaderPageCount; i++)
                     {
                         //获取pdf页面大小
-                        rectangle = readpdf.GetPageSize(readpdf.GetPageN(i));
+                        rectangle = PdfReader.GetPageSize(readpdf.GetPageN(i));
                         //为doc设置与pdf相同的size
                         doc.SetPageSize(rectangle);
                         // NewPage must follow SetPageSize so the new page takes the imported
@@ -159,7 +160,7 @@ namespace QUANETIX.BT.Framework
 
             try
             {
-                var outlines = new List<Dictionary<string, object>>();
+                var outlines = new List<INullValueDictionary<string, object>>();
                 // Level 1 marks go first, at the top of the outline, in the order they appear in
                 // marks.
                 marks.Where(m => m.Level == 1).ToList().ForEach(mark1 => { outlines.Add(parseMarkToDict(mark1)); });
@@ -176,13 +177,13 @@ namespace QUANETIX.BT.Framework
                     // number.
                     int classify1 = jingjibiaos.IndexOf(jingJiBiao) + 1;
                     var item1Marks = marks.Where(m => m.Classify1 == classify1).ToList();
-                    var kids2 = new List<Dictionary<string, object>>();
+                    var kids2 = new List<INullValueDictionary<string, object>>();
                     item1Marks.Where(m => m.Level == 2).ToList().ForEach(mark2 => { kids2.Add(parseMarkToDict(mark2)); });
 
                     for (int i = 0; i < dangXiangGongChengTitles.Count; i++)
                     {
                         //单位工程
-                        var kids3 = new List<Dictionary<string, object>>();
+                        var kids3 = new List<INullValueDictionary<string, object>>();
                         // Unit work i matches marks with Classify2 i + 1, so file numbering must
                         // follow Dwgcxx order starting at 1.
                         var item3Marks = item1Marks.Where(m => m.Classify2 == i + 1).ToList();
@@ -225,11 +226,11 @@ namespace QUANETIX.BT.Framework
         /// </summary>
         /// <param name="mark"></param>
         /// <returns></returns>
-        public static Dictionary<string, object> parseMarkToDict(Mark mark)
+        public static INullValueDictionary<string, object> parseMarkToDict(Mark mark)
         {
             // Converts a Mark into the dictionary form that iTextSharp's outline setter expects;
             // Kids must already be converted dictionaries.
-            Dictionary<string, object> item = new Dictionary<string, object>();
+            INullValueDictionary<string, object> item = new NullValueDictionary<string, object>();
             item.Add("Title", mark.Title);
             // Page 0 means no link, so the entry is a plain heading.
             if (mark.Page != 0)

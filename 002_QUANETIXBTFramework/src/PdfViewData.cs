@@ -16,5 +16,9 @@ namespace QUANETIX.BT.Framework
         /// 是否存在文件袋假设，用于判断是保存在文件袋内，还是保存在文件夹里
         /// </summary>
         public bool IsExistBill { get; set; } = false;
+
+        public Configuration Configuration { get; set; }
+
+        public QUANETIX.FT.App.HistoryControl.FileType FileType { get; set; }
     }
 }

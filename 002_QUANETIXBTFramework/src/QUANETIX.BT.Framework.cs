@@ -15,7 +15,7 @@ namespace QUANETIX.BT.Framework
     [Serializable]
     [XmlType(AnonymousType = true)]
     [XmlRoot(Namespace = "", IsNullable = false, ElementName = "RcjhzMx")]
-    public class SummaryItem
+    public class RcjhzMx
     {
         /// <summary>
         /// Serialized as an RcjZc wrapper holding RcjZcMx elements. A null list omits the wrapper.
@@ -612,11 +612,17 @@ namespace QUANETIX.BT.Framework
         }
 
         [XmlAttribute("zbr")]
-        public string Tenderer
+        public string zbr
         {
             get { return this.zbrField; }
             set { this.zbrField = value; }
         }
+
+        /// <summary>
+        /// 最后一次解压后的文件路径
+        /// </summary>
+        [XmlAttribute]
+        public string Extract { get; set; }
 
         [XmlAttribute("zjzxr")]
         public string ConsultantName
@@ -651,13 +657,13 @@ namespace QUANETIX.BT.Framework
 		/// Written as repeated Dxgcxx elements directly under the root, with no wrapping element.
 		/// </summary>
 		[XmlElement("Dxgcxx")]
-		public List<SubProjectInfo> SingleProjects { get; set; }
+		public List<SubProjectInfo> Dxgcxx { get; set; }
 
 		[XmlAttribute("Xmbh")]
         public string ProjectCode { get; set; }
 
         [XmlAttribute("Xmmc")]
-        public string ProjectTitle { get; set; }
+        public string Xmmc { get; set; }
 
         [XmlAttribute]
         public string Version { get; set; }

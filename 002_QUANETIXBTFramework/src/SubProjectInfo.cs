@@ -15,7 +15,7 @@ namespace QUANETIX.BT.Framework
         /// 单位工程
         /// </summary>
         [XmlElement("Dwgcxx")]
-        public List<UnitProjectInfo> UnitProjects
+        public List<Dwgcxx> Dwgcxx
         {
             // Each unit project is written as a direct Dwgcxx child element with no wrapping
             // element, in list order.
@@ -27,7 +27,7 @@ namespace QUANETIX.BT.Framework
         /// 单项工程名称
         /// </summary>
         [XmlAttribute("Dxgcmc")]
-        public string SubProjectName
+        public string Dxgcmc
         {
             get;
             set;
@@ -47,7 +47,7 @@ namespace QUANETIX.BT.Framework
         /// 金额
         /// </summary>
         [XmlAttribute("Je")]
-        public decimal Amount
+        public decimal Je
         {
             // Decimal attributes are always written, even when 0, in culture-invariant form such
             // as 1250.5. Any attribute missing on read stays 0.
@@ -56,7 +56,7 @@ namespace QUANETIX.BT.Framework
         }
 
         [XmlAttribute("Bkjzf")]
-        public decimal AdvanceDeduction
+        public decimal Bkjzf
         {
             // Written even when 0, the same as Je.
             get;
@@ -77,7 +77,7 @@ namespace QUANETIX.BT.Framework
         /// 暂估价
         /// </summary>
         [XmlAttribute("Zgj")]
-        public decimal ProvisionalEstimate
+        public decimal Zgj
         {
             get;
             set;

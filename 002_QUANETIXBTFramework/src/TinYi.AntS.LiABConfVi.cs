@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using QUANETIX.BT.Common;
-using ATLXUI.Procedures;
-using ATLXUI.SignPdf;
 
 namespace QUANETIX.BT.Framework
 {

@@ -102,7 +102,7 @@ namespace QUANETIX.BT.Framework
                     Debug.WriteLine(de);
                 }
                 s.SetField("$Zbr", "123456789");
-                s.SetField("$Xmmc", "1234567890", true);
+                s.SetField("$Xmmc", "1234567890");
                 // Flattening turns the filled fields into static page content once the stamper is
                 // closed.
                 pdfStamper.FormFlattening = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using QUANETIX.BT.Framework;
 
 namespace QUANETIX.FT.App
 {

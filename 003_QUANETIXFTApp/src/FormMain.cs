@@ -814,10 +814,10 @@ namespace QUANETIX.FT.App
                         var signs = XmlHelper.DeserializeByPath<Signs>(tbSigns);
                         var authType = signs.SignList.Find(s => s.Token == "authType")?.Value;
 
-                        // A missing authType is handled the same way as SW, by decrypting with the
+                        // A missing authType is handled the same way as e_Ca, by decrypting with the
                         // certificate service. Any authType that matches none of the three
                         // branches leaves the password empty, and it fails below.
-                        if (string.IsNullOrWhiteSpace(authType) || authType == AuthTpyeEnum.SW.GetDescription())
+                        if (string.IsNullOrWhiteSpace(authType) || authType == AuthTpyeEnum.e_Ca.GetDescription())
                         {
                             if (!AhCaService.Init())
                             {
@@ -827,7 +827,7 @@ namespace QUANETIX.FT.App
                             WaitHelper.Show("文件解密中，请稍候...");
                             password = AhCaService.DncryptString(keyValue);
                         }
-                        else if (authType == AuthTpyeEnum.YD.GetDescription())
+                        else if (authType == AuthTpyeEnum.eqianbao.GetDescription())
                         {
                             var frm = new MobileFrm(2)
                             {
@@ -847,7 +847,7 @@ namespace QUANETIX.FT.App
                             }
                             password = frm.SymmetricKeys.FirstOrDefault()?.decryptStr;
                         }
-                        else if (authType == AuthTpyeEnum.ES.GetDescription())
+                        else if (authType == AuthTpyeEnum.eaxb.GetDescription())
                         {
                             var frm = new QUANETIX.FT.App.Forms.MobileFrm(4)
                             {
@@ -867,7 +867,7 @@ namespace QUANETIX.FT.App
                             password = frm.Plaintext4Axb;
                         }
 
-                        // The wait box may still be open from the SW branch, so it is closed
+                        // The wait box may still be open from the e_Ca branch, so it is closed
                         // before the error dialog is shown.
                         if (string.IsNullOrWhiteSpace(password))
                         {

@@ -3,6 +3,7 @@ using iTextSharp.text.pdf;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.util;
 
 namespace QUANETIX.BT.Common
 {
@@ -947,7 +948,7 @@ namespace QUANETIX.BT.Common
                     gs.FillOpacity = 0.3f;//设置透明度
                     waterMarkContent.SetGState(gs);
                     waterMarkContent.BeginText();
-                    waterMarkContent.SetColorFill(BaseColor.GRAY);
+                    waterMarkContent.SetColorFill(BaseColor.Gray);
 
                     // Uses the shared SimSun base font so that Chinese watermark text renders; a
                     // font without those glyphs would leave them out.
@@ -1039,14 +1040,14 @@ namespace QUANETIX.BT.Common
                 // bookmark points at page mark_i + 1.
                 int mark_i = 0;
                 int pages = 0;
-                List<Dictionary<string, object>> markSum = new List<Dictionary<string, object>>();
-                Dictionary<string, object> mark = new Dictionary<string, object>();
+                List<INullValueDictionary<string, object>> markSum = new List<INullValueDictionary<string, object>>();
+                INullValueDictionary<string, object> mark = new NullValueDictionary<string, object>();
                 foreach (var t in markList)
                 {
                     reader = new PdfReader(t.FilePath);
                     reader.ConsolidateNamedDestinations();
                     n = reader.NumberOfPages;
-                    IList<Dictionary<string, object>> bookmark = iTextSharp.text.pdf.SimpleBookmark.GetBookmark(reader);
+                    IList<INullValueDictionary<string, object>> bookmark = iTextSharp.text.pdf.SimpleBookmark.GetBookmark(reader);
                     // The output document and PdfCopy are created on the first file only, using
                     // that file's first page size, because PdfCopy needs an open document before
                     // any page is added; the later files only append pages.
@@ -1058,7 +1059,7 @@ namespace QUANETIX.BT.Common
                     }
                     //书签执行页数移动n页
                     iTextSharp.text.pdf.SimpleBookmark.ShiftPageNumbers(bookmark, mark_i, null);
-                    mark = new Dictionary<string, object>();
+                    mark = new NullValueDictionary<string, object>();
                     mark.Add("Title", t.Title);
                     mark.Add("Action", "GoTo");
                     //书签位置定位到哪页
@@ -1125,12 +1126,12 @@ namespace QUANETIX.BT.Common
             PdfCopy copy = null;
             int totalPages = 0;
             int t = 0;
-            var bookmarks = new List<Dictionary<string, object>>();
+            var bookmarks = new List<INullValueDictionary<string, object>>();
             try
             {
                 foreach (Mark mark in marks)
                 {
-                    List<Dictionary<string, object>> Bookmarks = new List<Dictionary<string, object>>();
+                    List<INullValueDictionary<string, object>> Bookmarks = new List<INullValueDictionary<string, object>>();
                     PdfReader reader = new PdfReader(mark.FilePath);
                     reader.ConsolidateNamedDestinations();
                     int pages = reader.NumberOfPages;
@@ -1166,7 +1167,7 @@ namespace QUANETIX.BT.Common
                         copy.AddPage(page);
                     }
                     reader.Close();
-                    bookmarks.Add(new Dictionary<string, object>()
+                    bookmarks.Add(new NullValueDictionary<string, object>()
                     { { "Title", mark.Title},
                         { "Action","GoTo"},
                         { "Page",(totalPages -pages+1)+ " XYZ 0 0 0" },
@@ -1197,7 +1198,7 @@ namespace QUANETIX.BT.Common
         /// <param name="bookmarks"></param>
         /// <param name="pdfPath"></param>
         /// <returns></returns>
-        public static bool BuildBookmark4Pdf(List<Dictionary<string, object>> bookmarks, string pdfPath)
+        public static bool BuildBookmark4Pdf(List<INullValueDictionary<string, object>> bookmarks, string pdfPath)
         {
             // Builds a fresh document at pdfPath holding only the given outline.
             Document Doc = new Document();

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using QUANETIX.BT.Common;
+using QUANETIX.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace QUANETIX.FT.Tests
+{
+    internal static class TestDomain
+    {
+        /// <summary>
+        /// The runner's AppDomain base has no trailing separator under Mono, while the viewer's code
+        /// appends file names to it directly, as it can on the program's own domain: add one.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Init()
+        {
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(AppDomain.CurrentDomain);
+            if (setup != null && !setup.ApplicationBase.EndsWith("/")) setup.ApplicationBase += "/";
+        }
+    }
+
+    /// <summary>Answers the modal message dialogs that a call opens, so no test waits on one.</summary>
+    public static class Dialogs
+    {
+        public static List<string> Answer(bool yes, Action action)
+        {
+            var messages = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.OfType<UIMessageForm>().ToList())
+                    {
+                        messages.Add(string.Join("|", form.Controls[0].Controls.OfType<Label>().Select(l => l.Text)));
+                        form.DialogResult = yes ? DialogResult.OK : DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return messages;
+        }
+    }
+
+    public static class Priv
+    {
+        private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(object target, string name)
+        {
+            var type = target as Type ?? target.GetType();
+            var instance = target is Type ? null : target;
+            return (T)(type.GetField(name, Flags)?.GetValue(instance) ?? type.GetProperty(name, Flags)?.GetValue(instance));
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            var type = target as Type ?? target.GetType();
+            var instance = target is Type ? null : target;
+            return type.GetMethod(name, Flags).Invoke(instance, args);
+        }
+    }
+
+    /// <summary>Clears what the viewer keeps in its folder between tests: history and unpacked files.</summary>
+    public static class AppFolder
+    {
+        public static string HistoryFile => Path.Combine(PathHelper.AppDir, "History.xml");
+
+        public static void Reset()
+        {
+            File.Delete(HistoryFile);
+            FileHelper.DeleteDir(PathHelper.AppTemporaryDir);
+            Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToList().ForEach(f => f.Hide());
+        }
+
+        public static string NewDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "ft-tests", Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}
