@@ -44,10 +44,18 @@ namespace QUANETIX.FT.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (var form in Application.OpenForms.OfType<UIMessageForm>().ToList())
+                    foreach (var form in Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList())
                     {
-                        messages.Add(string.Join("|", form.Controls[0].Controls.OfType<Label>().Select(l => l.Text)));
-                        form.DialogResult = yes ? DialogResult.OK : DialogResult.Cancel;
+                        if (form is UIMessageForm)
+                        {
+                            messages.Add(string.Join("|", form.Controls[0].Controls.OfType<Label>().Select(l => l.Text)));
+                            form.DialogResult = yes ? DialogResult.OK : DialogResult.Cancel;
+                        }
+                        else
+                        {
+                            // a file or folder dialog takes what it has selected
+                            form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
+                        }
                     }
                 };
                 timer.Start();

@@ -128,13 +128,13 @@ namespace PdfiumViewer
             }
         }
 
-        private float Scale => _document == null || _document.PageCount == 0 ? 1 : Math.Max(100, ClientSize.Width - 2 * Gap) / _document.PageSizes[0].Width;
+        private float Zoom => _document == null || _document.PageCount == 0 ? 1 : Math.Max(100, ClientSize.Width - 2 * Gap) / _document.PageSizes[0].Width;
 
         private void UpdateScrollSize()
         {
             var height = Gap;
             if (_document != null)
-                foreach (var size in _document.PageSizes) height += (int)(size.Height * Scale) + Gap;
+                foreach (var size in _document.PageSizes) height += (int)(size.Height * Zoom) + Gap;
             AutoScrollMinSize = new Size(0, height);
         }
 
@@ -159,7 +159,7 @@ namespace PdfiumViewer
             var top = Gap + AutoScrollPosition.Y;
             for (var i = 0; i < _document.PageCount; i++)
             {
-                var size = new Size((int)(_document.PageSizes[i].Width * Scale), (int)(_document.PageSizes[i].Height * Scale));
+                var size = new Size((int)(_document.PageSizes[i].Width * Zoom), (int)(_document.PageSizes[i].Height * Zoom));
                 var bounds = new Rectangle(Gap, top, size.Width, size.Height);
                 top += size.Height + Gap;
                 if (!bounds.IntersectsWith(e.ClipRectangle)) continue;

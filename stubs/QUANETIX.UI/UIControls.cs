@@ -26,7 +26,18 @@ namespace QUANETIX.UI
         public bool ShowRadius { get; set; }
         public bool ShowShadow { get; set; }
         public bool ShowRect { get; set; }
-        public bool ShowTitle { get; set; } = true;
+        private bool _showTitle = true;
+
+        /// <summary>A form without a title has no border either, as when it is hosted inside another.</summary>
+        public bool ShowTitle
+        {
+            get => _showTitle;
+            set
+            {
+                _showTitle = value;
+                if (!value) FormBorderStyle = FormBorderStyle.None;
+            }
+        }
         public Color TitleColor { get; set; }
         public Color TitleForeColor { get; set; }
 
@@ -90,7 +101,7 @@ namespace QUANETIX.UI
             var flags = TextAlign == HorizontalAlignment.Center ? TextFormatFlags.HorizontalCenter
                 : TextAlign == HorizontalAlignment.Right ? TextFormatFlags.Right : TextFormatFlags.Left;
             bar.Inflate(-TitleInterval, 0);
-            TextRenderer.DrawText(e.Graphics, Text, Font, bar, Color.White, flags | TextFormatFlags.VerticalCenter);
+            TextRenderer.DrawText(e.Graphics, Text, Font, bar, ForeColor, flags | TextFormatFlags.VerticalCenter);
         }
     }
 
