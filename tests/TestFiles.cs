@@ -90,6 +90,22 @@ namespace QUANETIX.FT.Tests
             });
         }
 
+        /// <summary>
+        /// A bid archive: its zip part 0.zip holds Configuration.xml (with a 唱标附件 attachment), the
+        /// bid PDF and the attachment file.
+        /// </summary>
+        public static string Wjmtbwj(string path, string tbr = "示例投标人")
+        {
+            var part = Zip(Path.Combine(AppFolder.NewDir(), "inner.zip"), new Dictionary<string, object>
+            {
+                ["Configuration.xml"] = Configuration(ZbItems, new[] { new[] { "TB_PRJ_TBR", "投标人", tbr } },
+                    new[] { "投标文件PDF", "tb.pdf" }, new[] { "唱标附件", "cb.txt" }),
+                ["tb.pdf"] = PdfBytes(2),
+                ["cb.txt"] = "唱标",
+            });
+            return Zip(path, new Dictionary<string, object> { ["0.zip"] = File.ReadAllBytes(part) });
+        }
+
         /// <summary>A single-stage .ZBWJ: Configuration.xml and the tender PDF of the given pages.</summary>
         public static string Zbwj(string dir, int pages = 2)
         {
