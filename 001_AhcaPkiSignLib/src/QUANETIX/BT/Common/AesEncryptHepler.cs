@@ -29,7 +29,7 @@ namespace QUANETIX.BT.Common
                     return decryptor.TransformFinalBlock(data, 0, data.Length);
                 }
             }
-            catch (CryptographicException)
+            catch (Exception)
             {
                 return null;
             }
