@@ -53,6 +53,12 @@ namespace QUANETIX.FT.Tests
             return path;
         }
 
+        public static string Write(string path, string text)
+        {
+            File.WriteAllText(path, text);
+            return path;
+        }
+
         public static byte[] PdfBytes(int pages)
         {
             var path = Path.Combine(AppFolder.NewDir(), "p.pdf");

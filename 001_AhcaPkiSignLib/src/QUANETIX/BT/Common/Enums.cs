@@ -3,27 +3,29 @@ using System.ComponentModel;
 namespace QUANETIX.BT.Common
 {
     /// <summary>
-    /// The bill's enums: their XML text is the member name. Only members the code names are listed.
+    /// The bill's enums: their XML text is the member name. Only members the code names are listed;
+    /// an enum that the code names none of has 未指定 (0), the value of an absent attribute, since
+    /// XmlSerializer cannot reflect an enum without members.
     /// </summary>
-    public enum SummaryCategory { }
+    public enum SummaryCategory { 未指定 }
 
-    public enum SummaryCategoryDetail { }
+    public enum SummaryCategoryDetail { 未指定 }
 
-    public enum JingJiBiaoJsfs { }
+    public enum JingJiBiaoJsfs { 未指定 }
 
-    public enum TouBiaoXxDblx { }
+    public enum TouBiaoXxDblx { 未指定 }
 
-    public enum QtxmMxXmlb { }
+    public enum QtxmMxXmlb { 未指定 }
 
-    public enum JrgBtLB { }
+    public enum JrgBtLB { 未指定 }
 
-    public enum DwgcxxZylb { }
+    public enum DwgcxxZylb { 未指定 }
 
-    public enum BkjzfMxFyxlb { }
+    public enum BkjzfMxFyxlb { 未指定 }
 
-    public enum SjMxFyxlb { }
+    public enum SjMxFyxlb { 未指定 }
 
-    public enum ZjCsMxCslb { }
+    public enum ZjCsMxCslb { 未指定 }
 
     public enum FywjMxFyxlb
     {

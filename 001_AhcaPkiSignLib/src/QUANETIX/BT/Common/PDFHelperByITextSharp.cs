@@ -3,6 +3,7 @@ using iTextSharp.text.pdf;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.util;
 
 namespace QUANETIX.BT.Common
@@ -109,7 +110,7 @@ namespace QUANETIX.BT.Common
         /// <returns></returns>
         public static PdfPTable GetPdfPTable(int numColumns, float[] widths = null)
         {
-            PdfPTable pdfPTable = new PdfPTable(numColumns);
+            PdfPTable pdfPTable = new RowspanTable(numColumns);
             if (widths != null)
                 pdfPTable.SetWidths(widths);
             pdfPTable.WidthPercentage = 100;//特别注意：这个参数要写table对象，写PdfPCell无效
@@ -135,31 +136,69 @@ namespace QUANETIX.BT.Common
             }
             return cell;
         }
+        /// <summary>
+        /// iText 5 completes the rows that rowspans from above cover entirely before it places the
+        /// next cell; the served port (the 4.1.6 API) does not, so such rows are completed here.
+        /// </summary>
+        private class RowspanTable : PdfPTable
+        {
+            public RowspanTable(int numColumns) : base(numColumns)
+            {
+            }
+
+            public void CompleteCoveredRows()
+            {
+                if (CurrentRow.Any(c => c != null)) return;
+                while (Rows.Count > 0 && Enumerable.Range(0, NumberOfColumns).All(c => Covered(Rows.Count, c)))
+                    Rows.Add(new PdfPRow(new PdfPCell[NumberOfColumns]));
+                CurrentRowIdx = 0;
+            }
+
+            private bool Covered(int row, int col)
+            {
+                for (var r = row - 1; r >= 0; r--)
+                {
+                    var cells = Rows[r].GetCells();
+                    for (var k = col; k >= 0; k--)
+                    {
+                        if (cells[k] != null) return k + cells[k].Colspan > col && r + cells[k].Rowspan > row;
+                    }
+                }
+                return false;
+            }
+        }
+
+        private static void AddCellBelowRowspans(PdfPTable table, PdfPCell cell)
+        {
+            (table as RowspanTable)?.CompleteCoveredRows();
+            table.AddCell(cell);
+        }
+
         public static void AddRowspan(this PdfPTable table, string cellText, int rowspan = 2, bool isCenter = true)
         {
             PdfPCell cell = CellEx(cellText, isCenter);
             // A rowspan cell keeps its column filled in the following rows, so the cells added
             // after it must leave out that column or the grid shifts.
             cell.Rowspan = rowspan;
-            table.AddCell(cell);
+            AddCellBelowRowspans(table, cell);
         }
         public static void AddColspan(this PdfPTable table, string cellText, int colspan = 2, bool isCenter = true)
         {
             PdfPCell cell = CellEx(cellText, isCenter);
             cell.Colspan = colspan;
-            table.AddCell(cell);
+            AddCellBelowRowspans(table, cell);
         }
         public static void AddCellEx(this PdfPTable table, string cellText, bool isCenter = true, int minimumHeight = 20)
         {
             PdfPCell cell = CellEx(cellText, isCenter, minimumHeight);
-            table.AddCell(cell);
+            AddCellBelowRowspans(table, cell);
         }
         public static void AddCellExRight(this PdfPTable table, string cellText)
         {
             PdfPCell cell = CellEx(cellText, false);
             cell.HorizontalAlignment = PdfPCell.ALIGN_RIGHT;
             cell.PaddingRight = 5;
-            table.AddCell(cell);
+            AddCellBelowRowspans(table, cell);
         }
         /// <summary>
         /// 获取单项工程费汇总表（三-1）
