@@ -92,6 +92,7 @@ namespace QUANETIX.FT.Tests
         public static void Reset()
         {
             File.Delete(HistoryFile);
+            QUANETIX.FT.App.FormMain._isDoubleClickOpenMode = false;
             FileHelper.DeleteDir(PathHelper.AppTemporaryDir);
             Application.OpenForms.OfType<Form>().Where(f => f.Visible).ToList().ForEach(f => f.Hide());
         }

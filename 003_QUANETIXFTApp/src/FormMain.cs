@@ -370,6 +370,9 @@ namespace QUANETIX.FT.App
                 nodes1 = nodes.GetRange(0, pageSize1);
                 nodes2 = nodes.GetRange(pageSize1, count - pageSize1);
             }
+            // The cards are numbered from the page's first entry, so page 2 starts at 11.
+            _historyFrm1.StartIndex = (pageIndex - 1) * PAGE_SIZE;
+            _historyFrm2.StartIndex = _historyFrm1.StartIndex + pageSize1;
             History h1 = new History();
             h1.Nodes.AddRange(nodes1);
             _historyFrm1.History = h1;
