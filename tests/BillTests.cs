@@ -104,14 +104,17 @@ namespace QUANETIX.FT.Tests
         [Fact]
         public void MergeLevelsFollowFileNames()
         {
-            var dir = AppFolder.NewDir();
+            // the report folder as XmlToPdf leaves it
+            var dir = PathHelper.AppTempCopeDirByReport;
+            FileHelper.DeleteDir(dir);
+            Directory.CreateDirectory(dir);
             foreach (var name in new[] { "0-0.A  封面", "1-0." + XmlBillHelper._secondCatalog, "1-1.D.3  单位" })
                 TestFiles.Pdf(Path.Combine(dir, name + ".pdf"), 1);
             XmlBillHelper._jingJiBiao = new JingJiBiao
             {
                 Dxgcxx = new List<SubProjectInfo> { new SubProjectInfo { Dxgcmc = "楼", Dwgcxx = new List<Dwgcxx> { new Dwgcxx { Dwgcmc = "单位一" } } } },
             };
-            var output = Path.Combine(dir, "out.pdf");
+            var output = Path.Combine(AppFolder.NewDir(), "out.pdf");
 
             MergePdfHelper.MergePdfFiles(dir, output);
 
