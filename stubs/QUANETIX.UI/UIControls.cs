@@ -41,6 +41,13 @@ namespace QUANETIX.UI
         public Color TitleColor { get; set; }
         public Color TitleForeColor { get; set; }
 
+        /// <summary>
+        /// Kept, not applied: the layout is designed in pixels for 微软雅黑 12pt at 96 DPI, and where a
+        /// substitute font stands in, scaling by its metrics would move the controls that the code
+        /// places at fixed points.
+        /// </summary>
+        public new AutoScaleMode AutoScaleMode { get; set; }
+
         /// <summary>The title bar is drawn in the top padding, as the form has no system caption of its own style.</summary>
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -67,6 +74,13 @@ namespace QUANETIX.UI
         /// <summary>No page is bound to a menu node here, so every page and node has index 0.</summary>
         public int PageIndex { get; } = 0;
         public int Symbol { get; set; }
+
+        /// <summary>
+        /// Kept, not applied: the layout is designed in pixels for 微软雅黑 12pt at 96 DPI, and where a
+        /// substitute font stands in, scaling by its metrics would move the controls that the code
+        /// places at fixed points.
+        /// </summary>
+        public new AutoScaleMode AutoScaleMode { get; set; }
     }
 
     public class UIPanel : Panel
