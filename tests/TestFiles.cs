@@ -26,16 +26,18 @@ namespace QUANETIX.FT.Tests
 
         public static void Pdf(string path, int pages)
         {
-            var document = new Document(PageSize.A4);
-            var writer = PdfWriter.GetInstance(document, new FileStream(path, FileMode.Create));
-            document.Open();
-            for (var i = 1; i <= pages; i++)
+            using (var stream = new FileStream(path, FileMode.Create))
             {
-                if (i > 1) document.NewPage();
-                document.Add(new Paragraph("Page " + i));
+                var document = new Document(PageSize.A4);
+                PdfWriter.GetInstance(document, stream);
+                document.Open();
+                for (var i = 1; i <= pages; i++)
+                {
+                    if (i > 1) document.NewPage();
+                    document.Add(new Paragraph("Page " + i));
+                }
+                document.Close();
             }
-            document.Close();
-            writer.Close();
         }
 
         /// <summary>A zip of the given entries: name → text, or name → byte[].</summary>

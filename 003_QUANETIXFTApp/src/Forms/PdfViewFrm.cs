@@ -36,7 +36,7 @@ namespace QUANETIX.FT.App.Forms
             }
         }
 
-        public static string GetPdfPath(PdfViewData data)
+        private static string GetPdfPath(PdfViewData data)
         {
             if (data?.FilePath == null || !Directory.Exists(data.FilePath)) return null;
             if (data.FileType == HistoryControl.FileType.FT_GCLQD)

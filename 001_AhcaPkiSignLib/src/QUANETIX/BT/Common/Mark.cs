@@ -14,6 +14,7 @@ namespace QUANETIX.BT.Common
         public int Classify1 { get; set; }
         public int Classify2 { get; set; }
         public int Page { get; set; }
+        /// <summary>Child outline entries, in the outline type of the served iTextSharp port.</summary>
         public List<INullValueDictionary<string, object>> Kids { get; set; } = new List<INullValueDictionary<string, object>>();
     }
 }
