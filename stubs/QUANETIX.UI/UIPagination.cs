@@ -24,7 +24,8 @@ namespace QUANETIX.UI
 
         public object DataSource { get; set; }
 
-        public int TotalCount { get => _totalCount; set { _totalCount = Math.Max(0, value); Rebuild(); } }
+        /// <summary>A new count starts again at the first page.</summary>
+        public int TotalCount { get => _totalCount; set { _totalCount = Math.Max(0, value); _activePage = 1; Rebuild(); } }
 
         public int PageSize { get => _pageSize; set { _pageSize = Math.Max(1, value); Rebuild(); } }
 
