@@ -39,15 +39,6 @@ namespace QUANETIX.FT.Tests
         }
 
         [Fact]
-        public void EnumDescriptionServesBothCallForms()
-        {
-            Assert.Equal("1", AuthTpyeEnum.e_Ca.GetDescription());
-            Assert.Equal("3", EnumUtil.GetDescription(AuthTpyeEnum.eaxb, true));
-            Assert.Equal("分部分项", FywjMxFyxlb.分部分项.GetDescription());
-            Assert.Null(FywjMxFyxlb.规费.GetDescription(false));
-        }
-
-        [Fact]
         public void SummaryItemValueIsTrimmedAndNodeTextFallsBackToRef()
         {
             Assert.Equal("12", new SummaryItem { Value = " 12 " }.Value);

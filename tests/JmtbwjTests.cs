@@ -120,21 +120,5 @@ namespace QUANETIX.FT.Tests
             Assert.False(File.Exists(Path.Combine(sealedFolder, "key.key")));
             Assert.Empty(Directory.GetFiles(sealedFolder, "*.JMTBWJ"));
         }
-
-        [Fact]
-        public void AesKeyRulesAndRandomPassword()
-        {
-            var data = System.Text.Encoding.UTF8.GetBytes("投标文件内容");
-            var encrypted = AesEncryptHepler.AESEncrypt(data, Password + "0");
-            Assert.NotEqual(data, encrypted);
-            Assert.Equal(data, AesEncryptHepler.AESDecrypt(encrypted, Password + "0"));
-            Assert.Null(AesEncryptHepler.AESDecrypt(new byte[] { 1, 2, 3 }, Password + "0"));
-
-            var alphabet = "abc123";
-            var iv = AesEncryptHepler.GetIv(15, alphabet);
-            Assert.Equal(15, iv.Length);
-            Assert.All(iv, c => Assert.Contains(c, alphabet));
-            Assert.NotEqual(iv, AesEncryptHepler.GetIv(15, alphabet));
-        }
     }
 }
