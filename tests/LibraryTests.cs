@@ -32,7 +32,10 @@ namespace QUANETIX.FT.Tests
             Assert.Equal(new[] { 2, 1 }, files.Select(PDFHelperByITextSharp.GetPageCount));
             Assert.All(files.Zip(before, (f, b) => new FileInfo(f).Length > b), Assert.True);
             Assert.Empty(Directory.GetFiles(dir, "*_temp.pdf"));
-            Assert.Throws<FileNotFoundException>(() => PDFHelperByITextSharp.SetWaterMark(Path.Combine(dir, "none.pdf"), "x"));
+            // a file that is not a PDF fails and is left as it was
+            var text = TestFiles.Write(Path.Combine(dir, "not.pdf"), "plain text");
+            Assert.StartsWith("添加水印失败:", PDFHelperByITextSharp.SetWaterMark(text, "x").Item2);
+            Assert.Equal("plain text", File.ReadAllText(text));
         }
 
         [Fact]
@@ -59,6 +62,13 @@ namespace QUANETIX.FT.Tests
                 Assert.Equal(new[] { "第一份", "第二份" }, outline.Select(o => o["Title"].ToString()));
                 Assert.StartsWith("3 ", outline[1]["Page"].ToString());
             }
+            // an outline set on an existing PDF keeps its pages
+            var two = Pdf(dir, "two.pdf", 2);
+            Assert.True(PDFHelperByITextSharp.BuildBookmark4Pdf(new List<System.util.INullValueDictionary<string, object>> { MergePdfHelper.parseMarkToDict(new Mark { Title = "目录", Page = 2 }) }, two));
+            var bookmarked = new PdfReader(two);
+            Assert.Equal(2, bookmarked.NumberOfPages);
+            Assert.Equal("目录", SimpleBookmark.GetBookmark(bookmarked).Single()["Title"]);
+            bookmarked.Close();
             Assert.Throws<Exception>(() => PDFHelperByITextSharp.MergePdf(new List<Mark> { new Mark { FilePath = Path.Combine(dir, "none.pdf") } }, Path.Combine(dir, "x.pdf")));
         }
 
@@ -118,7 +128,7 @@ namespace QUANETIX.FT.Tests
         {
             Assert.True(IsUpdate("1.0.1.0", "0", true));
             Assert.False(IsUpdate("1.0.0.0", "0", true));
-            Assert.False(IsUpdate("0.9.9.9", "0", true));
+            Assert.False(IsUpdate("0.9.9.9", "1", false));
             Assert.False(IsUpdate("1.0", "0", true));
             Assert.True(IsUpdate("1.0.0.0", "1", false));
             Assert.False(IsUpdate("1.0.0.0", "1", true));
@@ -138,7 +148,7 @@ namespace QUANETIX.FT.Tests
             Assert.Equal("BD-07", GlobalHelper.GetZbValueByToken("ZB_PRJ_BDH"));
             Assert.Equal("A/B", GlobalHelper.GetZbValueByToken("ZB_PRJ_XMMC"));
             Assert.Null(GlobalHelper.GetZbValueByToken("NONE"));
-            Assert.Throws<NullReferenceException>(() => GlobalHelper.GetZbValueByToken("ZB_PRJ_XMBH"));
+            Assert.Null(GlobalHelper.GetZbValueByToken("ZB_PRJ_XMBH"));
 
             GlobalHelper.UpdateTbItemsByToken("TB_PRJ_TBR", "丙");
             Assert.Equal("丙", GlobalHelper.GetValueByToken("TB_PRJ_TBR"));

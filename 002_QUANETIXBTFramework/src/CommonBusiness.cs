@@ -108,9 +108,8 @@ namespace QUANETIX.BT.Framework
                     }
                     else
                     {
-                        // A higher local part ends the comparison, but the minor-version check
-                        // below still runs.
-                        break;
+                        // A higher local part means the local version is newer: no update.
+                        return false;
                     }
                 }
                 //非静默更新时，再判断次版本

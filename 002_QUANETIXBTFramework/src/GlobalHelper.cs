@@ -124,11 +124,10 @@ namespace QUANETIX.BT.Framework
         public static string GetZbValueByToken(string token)
         {
             if (ZbItems == null || ZbItems.Count == 0) return string.Empty;
-            // The lookup returns null when the token is missing. The Contains call below then
-            // throws for the two special tokens.
+            // The lookup returns null when the token is missing.
             var res = ZbItems.Where(z => z.Token == token).FirstOrDefault()?.Value;
             //标段编号和项目名使用最后一段名称
-            if ((token == "ZB_PRJ_BDH" || token == "ZB_PRJ_XMBH") && res.Contains("/"))
+            if ((token == "ZB_PRJ_BDH" || token == "ZB_PRJ_XMBH") && res != null && res.Contains("/"))
             {
                 var bdh = res.Split('/');
                 res = bdh[bdh.Length - 1];

@@ -382,16 +382,15 @@ namespace QUANETIX.BT.Common
                     pdfPTable3.AddCellEx(numStr);
                 }
 
-                // The two summary rows have five cells each, two fewer than the seven-column body,
-                // so PdfPTable leaves them incomplete and does not render them unless they are
-                // completed.
-                pdfPTable3.AddCellEx("其他材料费");
+                // The two summary rows have five cells each; the label spans three columns so
+                // each row fills the seven-column body.
+                pdfPTable3.AddColspan("其他材料费", 3);
                 pdfPTable3.AddCellEx("-");
                 pdfPTable3.AddCellEx("1816.2408");
                 pdfPTable3.AddCellEx("-");
                 pdfPTable3.AddCellEx("");
 
-                pdfPTable3.AddCellEx("材料费小计");
+                pdfPTable3.AddColspan("材料费小计", 3);
                 pdfPTable3.AddCellEx("-");
                 pdfPTable3.AddCellEx("1816.2408");
                 pdfPTable3.AddCellEx("-");
@@ -957,6 +956,7 @@ namespace QUANETIX.BT.Common
         {
             PdfReader reader = null;
             PdfStamper stamper = null;
+            var stamped = false;
             //临时文件
             string temp = Path.Combine(Path.GetDirectoryName(filePath), Path.GetFileNameWithoutExtension(filePath) + "_temp.pdf");
             try
@@ -971,10 +971,10 @@ namespace QUANETIX.BT.Common
                 // NumberOfPages inclusive; a file with zero pages would never reach it, but PDF
                 // files always have at least one page.
                 int currentPage = 1, pageCount = reader.NumberOfPages + 1;
-                // Positions for every page come from page 1's size, so on a file that mixes
-                // portrait and landscape pages the marks land at the same absolute coordinates on
-                // all of them.
-                Rectangle psize = reader.GetPageSize(1);
+                // Positions for every page come from page 1's size with its rotation, so on a file
+                // that mixes portrait and landscape pages the marks land at the same absolute
+                // coordinates on all of them.
+                Rectangle psize = reader.GetPageSizeWithRotation(1);
                 float width = psize.Width;
                 float height = psize.Height;
                 PdfContentByte waterMarkContent;
@@ -1007,6 +1007,7 @@ namespace QUANETIX.BT.Common
                     ++currentPage;
                 }
                 LogManager.Instance.Info(Path.GetFileName(filePath), "添加水印成功");
+                stamped = true;
                 return new Tuple<bool, string>(true, "");
             }
             catch (Exception l)
@@ -1023,11 +1024,9 @@ namespace QUANETIX.BT.Common
                     stamper.Close();
                 if (reader != null)
                     reader.Close();
-                // This runs even when reading or stamping failed, so it copies whatever the temp
-                // file holds over the source; if the temp file was never created, File.Copy throws
-                // from the finally block and replaces the returned failure tuple with an
-                // exception.
-                File.Copy(temp, filePath, true);
+                // The source is replaced only after a successful stamp; a failure leaves it as it
+                // was.
+                if (stamped) File.Copy(temp, filePath, true);
                 File.Delete(temp);
             }
         }
@@ -1239,14 +1238,14 @@ namespace QUANETIX.BT.Common
         /// <returns></returns>
         public static bool BuildBookmark4Pdf(List<INullValueDictionary<string, object>> bookmarks, string pdfPath)
         {
-            // Builds a fresh document at pdfPath holding only the given outline.
-            Document Doc = new Document();
+            // Reads the PDF at pdfPath and writes it back with its pages and the given outline.
+            PdfReader reader = null;
             try
             {
-                // The outline is set on a PdfCopy that never had a page added, and the file at
-                // pdfPath is truncated when the stream is created.
-                PdfCopy pCopy = new PdfCopy(Doc, new FileStream(pdfPath, FileMode.Create));
-                pCopy.Outlines = bookmarks;
+                reader = new PdfReader(File.ReadAllBytes(pdfPath));
+                PdfStamper stamper = new PdfStamper(reader, new FileStream(pdfPath, FileMode.Create));
+                stamper.Outlines = bookmarks;
+                stamper.Close();
                 return true;
             }
             catch (Exception l)
@@ -1256,11 +1255,7 @@ namespace QUANETIX.BT.Common
             }
             finally
             {
-                if (Doc != null)
-                {
-                    Doc.Close();
-                    Doc.Dispose();
-                }
+                reader?.Close();
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
             }
