@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.util;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using QUANETIX.BT.Common;
 using QUANETIX.BT.Framework;
@@ -12,14 +13,17 @@ namespace QUANETIX.FT.Tests
 {
     public class BillTests
     {
-        private static string Unit(string name, decimal total) =>
+        // an E.2 group: one QdBt of two Qdmx, each with its 定额 row
+        private const string Item = "<Qdmx Qdbm=\"010101001001\" Mc=\"平整场地\" Sl=\"2\"><Qdxdezj><QdxdezjMx Debm=\"A1-1\" Sl=\"2\" Rgf=\"3\" /></Qdxdezj><Qdxrcjhl /></Qdmx>";
+
+        private static string Unit(string name, decimal total, string items = "") =>
             $"<Dwgcxx Dwgcbh=\"{name}\" Dwgcmc=\"{name}\"><Fywj>"
             + $"<FywjMx Xh=\"1\" Mc=\"分部分项工程\" Je=\"{total - 300}\" Zgj=\"10\" Fyxlb=\"分部分项\" />"
             + "<FywjMx Xh=\"2\" Mc=\"措施项目\" Je=\"100\" Zgj=\"0\" Fyxlb=\"措施项目\" />"
             + "<FywjMx Xh=\"3\" Mc=\"规费\" Je=\"100\" Zgj=\"0\" Fyxlb=\"规费\" />"
             + "<FywjMx Xh=\"4\" Mc=\"税金\" Je=\"100\" Zgj=\"0\" Fyxlb=\"税金\" />"
             + $"<FywjMx Xh=\"5\" Mc=\"工程造价\" Je=\"{total}\" Zgj=\"10\" Fyxlb=\"工程造价\" />"
-            + "</Fywj></Dwgcxx>";
+            + "</Fywj>" + items + "</Dwgcxx>";
 
         internal static string Bill(string dir) =>
             TestFiles.Write(Path.Combine(dir, "清单.18atb"),
@@ -27,7 +31,9 @@ namespace QUANETIX.FT.Tests
                 + "<ZhaoBiaoXx Zbr=\"清单招标人\" />"
                 + "<TouBiaoXx Zbr=\"清单招标人\" Tbr=\"示例投标人\" TbrDb=\"法人\" Bzr=\"编制人\" BzRq=\"2024-05-06\" Tbzj=\"2000.5\" Bzj=\"0\" />"
                 + "<Dxgcxx Dxgcmc=\"一号楼\" Dxgcbh=\"1\" Je=\"2000.5\" Bkjzf=\"200\" Zgj=\"20\" Aqwmf=\"0\" Jzmj=\"0\">"
-                + Unit("土建", 1000.5m) + Unit("安装", 1000m) + "</Dxgcxx></JingJiBiao>");
+                + Unit("土建", 1000.5m) + Unit("安装", 1000m) + "</Dxgcxx>"
+                + "<Dxgcxx Dxgcmc=\"室外配套工程\" Dxgcbh=\"2\" Je=\"500\" Bkjzf=\"0\" Zgj=\"0\" Aqwmf=\"0\" Jzmj=\"0\">"
+                + Unit("道路", 500m, "<Qdxm><QdBt Mc=\"土方\">" + Item + Item + "</QdBt></Qdxm><Rcjhz />") + "</Dxgcxx></JingJiBiao>");
 
         private static string Titles(object kids) =>
             string.Join("|", ((IList<INullValueDictionary<string, object>>)kids).Select(k => k["Title"].ToString()));
@@ -44,18 +50,25 @@ namespace QUANETIX.FT.Tests
             var node = XmlHelper.DeserializeByPath<History>(AppFolder.HistoryFile).Nodes.Single();
             Assert.Equal("清单招标人", node.zbr);
             var reader = new PdfReader(Directory.GetFiles(node.Extract, "*.pdf").Single());
-            Assert.Equal(6, reader.NumberOfPages);
+            Assert.Equal(11, reader.NumberOfPages);
             var outline = SimpleBookmark.GetBookmark(reader);
+            // the E.2 group's two pages, written landscape, stay landscape in the merged report
+            var e2 = Entry(Entry(Entry(outline, "室外配套工程")["Kids"], "道路")["Kids"], XmlBillHelper._thirdCatalog[2]);
+            Assert.StartsWith("10 ", e2["Page"].ToString());
+            Assert.All(new[] { 10, 11 }, p => Assert.True(reader.GetPageSizeWithRotation(p).Width > reader.GetPageSizeWithRotation(p).Height));
             reader.Close();
 
-            Assert.Equal("A  投标总价封面|B  投标总价扉页|D.1  建设项目投标报价汇总表|一号楼", Titles(outline));
+            Assert.Equal("A  投标总价封面|B  投标总价扉页|D.1  建设项目投标报价汇总表|一号楼|室外配套工程", Titles(outline));
             var section = Entry(outline, "一号楼");
             Assert.Equal("D.2  单项工程投标报价汇总表|土建|安装", Titles(section["Kids"]));
             Assert.Equal("D.3  单位工程投标报价汇总表", Titles(Entry(section["Kids"], "安装")["Kids"]));
             Assert.StartsWith("6 ", Entry(section["Kids"], "安装")["Page"].ToString());
+            // each section's entry links to its own D.2 page
+            Assert.All(new[] { "一号楼", "室外配套工程" }, title => Assert.Equal(Entry(Entry(outline, title)["Kids"], XmlBillHelper._secondCatalog)["Page"], Entry(outline, title)["Page"]));
+            Assert.StartsWith("7 ", Entry(outline, "室外配套工程")["Page"].ToString());
 
             var info = ZbwjTests.OpenedInfo(form);
-            Assert.Equal(6, info.pdfFrm.PdfViewer.Document.PageCount);
+            Assert.Equal(11, info.pdfFrm.PdfViewer.Document.PageCount);
             Dialogs.Answer(true, () => form.Close());
         }
 
@@ -65,6 +78,8 @@ namespace QUANETIX.FT.Tests
             var form = ZbwjTests.ShownMain();
             var path = TestFiles.Write(Path.Combine(AppFolder.NewDir(), "坏.18atb"), "<NotABill />");
             Assert.Contains("文件解析失败!", Dialogs.Answer(true, () => Priv.Call(form, "DoOpenExternFile", path)).Single());
+            // the wait box is closed, not left over the window
+            Assert.DoesNotContain(Application.OpenForms.OfType<Form>(), f => f.Controls.OfType<Label>().Any(l => l.Text.StartsWith("文件解析中")));
             Dialogs.Answer(true, () => form.Close());
         }
 

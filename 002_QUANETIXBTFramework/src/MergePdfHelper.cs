@@ -109,7 +109,7 @@ namespace QUANETIX.BT.Framework
                     for (int i = 1; i <= nReaderPageCount; i++)
                     {
                         //获取pdf页面大小
-                        rectangle = PdfReader.GetPageSize(readpdf.GetPageN(i));
+                        rectangle = readpdf.GetPageSizeWithRotation(i);
                         //为doc设置与pdf相同的size
                         doc.SetPageSize(rectangle);
                         // NewPage must follow SetPageSize so the new page takes the imported
@@ -117,9 +117,12 @@ namespace QUANETIX.BT.Framework
                         // instead.
                         doc.NewPage();
                         newPage = writer.GetImportedPage(readpdf, i);
-                        // The template is placed at the origin unscaled, which matches because the
-                        // page was sized to the source page.
-                        cb.AddTemplate(newPage, 0, 0);
+                        // The template is placed unscaled, which matches because the page was sized
+                        // to the source page; a rotated source page's template is turned with it.
+                        var rotation = readpdf.GetPageRotation(i);
+                        if (rotation == 90) cb.AddTemplate(newPage, 0, -1f, 1f, 0, 0, rectangle.Height);
+                        else if (rotation == 270) cb.AddTemplate(newPage, 0, 1f, -1f, 0, rectangle.Width, 0);
+                        else cb.AddTemplate(newPage, 0, 0);
                     }
                 }
 
@@ -196,10 +199,9 @@ namespace QUANETIX.BT.Framework
                             kids2.Add(parseMarkToDict(new Mark() { Title = dangXiangGongChengTitles[i], Page = page.ToInt(), Kids = kids3 }));
                         }
                     }
-                    // Every section entry links to the first level 2 mark in the whole list, not
-                    // just this section's; with no level 2 mark the page is 0 and the entry has no
-                    // link.
-                    var qingdan_page = marks.Where(m => m.Level == 2).FirstOrDefault()?.Page;
+                    // Every section entry links to its own first level 2 mark; with no level 2 mark
+                    // the page is 0 and the entry has no link.
+                    var qingdan_page = item1Marks.Where(m => m.Level == 2).FirstOrDefault()?.Page;
                     outlines.Add(parseMarkToDict(new Mark() { Title = jingJiBiaoTitle, Page = qingdan_page.ToInt(), Kids = kids2 }));
                 }
 

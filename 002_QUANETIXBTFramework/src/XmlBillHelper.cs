@@ -518,7 +518,7 @@ namespace QUANETIX.BT.Framework
                 writer = tuple.Item2;
                 document.Open();
                 #region 生成页眉页脚PDF内容
-                var cou = dwgcxx.Qdxm.Count();
+                var cou = dwgcxx.Qdxm.Sum(m => (m as QdBt)?.Qdmx.Count ?? 1);
                 var pageNumer = 0;
                 foreach (var item in dwgcxx.Qdxm)
                 {
@@ -590,14 +590,14 @@ namespace QUANETIX.BT.Framework
                         }
                         PDFHelperByITextSharp.AddColspan(table2, "人工单价", 2);
                         PDFHelperByITextSharp.AddColspan(table2, "小计", 6);
-                        // The 小计 row sums price × quantity over qdmxList, rounding only the final
-                        // sum to 2 decimals. This can differ by a cent from adding the rounded
-                        // cells above.
+                        // The 小计 row sums price × quantity over this item's 定额 rows, rounding only
+                        // the final sum to 2 decimals. This can differ by a cent from adding the
+                        // rounded cells above.
                         TableAddCellEx(table2, new object[]{
-                        Math.Round(qdmxList.Sum(m=>m.Rgf * m.Sl),2),
-                        Math.Round(qdmxList.Sum(m=>m.Clf * m.Sl),2),
-                        Math.Round(qdmxList.Sum(m=>m.Jxf * m.Sl),2),
-                        Math.Round(qdmxList.Sum(m=>m.Zhf * m.Sl),2),
+                        Math.Round(item2.Qdxdezj.Sum(m=>m.Rgf * m.Sl),2),
+                        Math.Round(item2.Qdxdezj.Sum(m=>m.Clf * m.Sl),2),
+                        Math.Round(item2.Qdxdezj.Sum(m=>m.Jxf * m.Sl),2),
+                        Math.Round(item2.Qdxdezj.Sum(m=>m.Zhf * m.Sl),2),
                     });
                         // The 人工单价 cell shows Xxj of the Rcjhz entry whose RcjId is "1". It prints
                         // "()元/工日" when there is no such entry.
@@ -850,9 +850,7 @@ namespace QUANETIX.BT.Framework
                         item.Zdje,
                         item.Bz,}, isCenter: new bool[] { true, false, true, true, true, });
                 }
-                // The label spans all 5 columns and the total takes one more cell, so this row has
-                // 6 cells for a 5-column table.
-                PDFHelperByITextSharp.AddColspan(table1, "合计", 5);
+                PDFHelperByITextSharp.AddColspan(table1, "合计", 4);
                 PDFHelperByITextSharp.AddCellEx(table1, dwgcxx.Zlje.Sum(m => m.Zdje).ToStr(), true, 20);
                 document.Add(table1);
 
@@ -898,7 +896,7 @@ namespace QUANETIX.BT.Framework
                         item.Bz,
                     }, isCenter: new bool[] { true, false, true, true, true, });
                 }
-                PDFHelperByITextSharp.AddColspan(table1, "合计", 5);
+                PDFHelperByITextSharp.AddColspan(table1, "合计", 4);
                 PDFHelperByITextSharp.AddCellEx(table1, dwgcxx.Zygczg.Sum(m => m.Je).ToStr(), true, 20);
                 document.Add(table1);
 

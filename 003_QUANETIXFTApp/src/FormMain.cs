@@ -763,6 +763,7 @@ namespace QUANETIX.FT.App
                 var jingJiBiao = XmlHelper.DeserializeByPath<JingJiBiao>(filePath);
                 if (jingJiBiao == null)
                 {
+                    WaitHelper.Close();
                     UIMessageDialog.ShowErrorDialog(this, "文件解析失败!", UIStyle.Red);
                     return;
                 }
