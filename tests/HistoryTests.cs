@@ -96,6 +96,44 @@ namespace QUANETIX.FT.Tests
         }
 
         [Fact]
+        public void ReopeningAShownProjectWhosePdfPageNeverOpenedOpensItAgain()
+        {
+            var form = ZbwjTests.ShownMain();
+            var source = TestFiles.Zbwj(AppFolder.NewDir());
+            Priv.Call(form, "DoOpenExternFile", source);
+            var first = ZbwjTests.OpenedInfo(form)._filePath;
+            var dialog = Priv.Get<OpenFileDialog>(form, "_openFileDialog");
+            dialog.InitialDirectory = Path.GetDirectoryName(source);
+            dialog.FileName = source;
+
+            Dialogs.Answer(true, () => Priv.Call(form, "OpenFile", "打开招标文件", "招标文件(*.ZBWJ)|*.ZBWJ"));
+
+            var node = XmlHelper.DeserializeByPath<History>(AppFolder.HistoryFile).Nodes.Single();
+            Assert.NotEqual(first, node.Extract);
+            Assert.Equal(node.Extract, ZbwjTests.OpenedInfo(form)._filePath);
+            Dialogs.Answer(true, () => form.Close());
+        }
+
+        [Fact]
+        public void StartWithAFileThatFailsShowsTheHistory()
+        {
+            var history = new History();
+            history.Nodes.Add(new HistoryNode { ProjectName = "甲", Path = "/none/a.ZBWJ", ModifyTime = "2024-01-01 10:00:00" });
+            history.Nodes.Add(new HistoryNode { ProjectName = "乙", Path = "/none/b.ZBWJ", ModifyTime = "2024-01-02 10:00:00" });
+            AppFolder.Reset();
+            XmlHelper.SerializerFile(history, AppFolder.HistoryFile);
+            var broken = TestFiles.Write(Path.Combine(AppFolder.NewDir(), "x.ZBWJ"), "not an archive");
+            FormMain form = null;
+
+            Assert.Contains("文件解析失败!", Dialogs.Answer(true, () => form = new FormMain(new[] { broken })).Single());
+            form.Show();
+
+            Assert.Equal(new[] { "01 乙", "02 甲" }, Cards(Halves(form)[0]));
+            Assert.Contains("当前没有打开的项目！", Dialogs.Answer(true, () => Priv.Call(form, "btn_close_Click", null, null)).Single());
+            Dialogs.Answer(true, () => form.Close());
+        }
+
+        [Fact]
         public void StartWithFileArgumentOpensThatFile()
         {
             AppFolder.Reset();

@@ -54,7 +54,7 @@ namespace QUANETIX.FT.Tests
                         else
                         {
                             // a file or folder dialog takes what it has selected
-                            form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
+                            form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK" || b.Text == "Open")?.PerformClick();
                         }
                     }
                 };

@@ -158,9 +158,9 @@ namespace QUANETIX.FT.App
         private void FormMain_Load(object sender, EventArgs e)
         {
 
-            // When the program was started with a file argument, the constructor has already
-            // opened that file into centerPanel. Building the history here would replace it.
-            if (!_isDoubleClickOpenMode) LoadHistoryFrm();
+            // When the program was started with a file argument that opened, the constructor has
+            // already put its view into centerPanel. Building the history here would replace it.
+            if (!centerPanel.Controls.OfType<InfoFrm2>().Any()) LoadHistoryFrm();
             //版本
             lbVersion.Text = Const.LocalVersion;
 
@@ -702,9 +702,10 @@ namespace QUANETIX.FT.App
             if (h != null)
             {
                 // This cast to InfoFrm2 takes effect only when a document view is the first
-                // control. When the history cards are showing, no PDF is disposed.
+                // control. When the history cards are showing, or the view never opened its PDF
+                // page, no PDF is disposed.
                 Control c = centerPanel.Controls[0];
-                if (c != null && c is InfoFrm2)
+                if (c != null && c is InfoFrm2 && (c as InfoFrm2).pdfFrm != null)
                 {
                     var info = c as InfoFrm2;
                     var mypdfFrm = info.pdfFrm;
