@@ -71,9 +71,8 @@ namespace QUANETIX.FT.App
                 TopMost = true;
                 Activate();
                 TopMost = false;
-                // This flag is static and set before the file is opened. Form Load reads it to
-                // skip building the history list, and dialogs read it to show themselves in the
-                // taskbar.
+                // This flag is static and set before the file is opened. Dialogs read it to show
+                // themselves in the taskbar.
                 _isDoubleClickOpenMode = true;
                 string sourceFilePath = string.Empty;
                 // Arguments are joined with nothing between them. A path that the shell split at
