@@ -17,11 +17,11 @@ namespace QUANETIX.FT.Tests
         private static string[] Cards(FormHistory half) =>
             half.Controls.OfType<HistoryControl>().Reverse().Select(c => c.Number + " " + c.uiLinkLabelProjectName.Text).ToArray();
 
-        private static FormMain MainOver(History history)
+        private static FormMain MainOver(History history, params string[] args)
         {
             AppFolder.Reset();
             XmlHelper.SerializerFile(history, AppFolder.HistoryFile);
-            var form = new FormMain(new string[0]);
+            var form = new FormMain(args);
             form.Show();
             return form;
         }
@@ -120,13 +120,10 @@ namespace QUANETIX.FT.Tests
             var history = new History();
             history.Nodes.Add(new HistoryNode { ProjectName = "甲", Path = "/none/a.ZBWJ", ModifyTime = "2024-01-01 10:00:00" });
             history.Nodes.Add(new HistoryNode { ProjectName = "乙", Path = "/none/b.ZBWJ", ModifyTime = "2024-01-02 10:00:00" });
-            AppFolder.Reset();
-            XmlHelper.SerializerFile(history, AppFolder.HistoryFile);
             var broken = TestFiles.Write(Path.Combine(AppFolder.NewDir(), "x.ZBWJ"), "not an archive");
             FormMain form = null;
 
-            Assert.Contains("文件解析失败!", Dialogs.Answer(true, () => form = new FormMain(new[] { broken })).Single());
-            form.Show();
+            Assert.Contains("文件解析失败!", Dialogs.Answer(true, () => form = MainOver(history, broken)).Single());
 
             Assert.Equal(new[] { "01 乙", "02 甲" }, Cards(Halves(form)[0]));
             Assert.Contains("当前没有打开的项目！", Dialogs.Answer(true, () => Priv.Call(form, "btn_close_Click", null, null)).Single());
