@@ -81,6 +81,31 @@ namespace QUANETIX.FT.Tests
         }
 
         [Fact]
+        public void SealedStageOfAnUnknownAuthTypeFailsInTheStageDialogAndOpensNoView()
+        {
+            var form = ZbwjTests.ShownMain();
+            var dir = AppFolder.NewDir();
+            var stageInfo = TestFiles.Configuration(TestFiles.ZbItems, TestFiles.TbItems).Replace("<Attachments>",
+                "<Attachments Token=\"TB_PRJ_TBWJ\"><Attachment Token=\"JD1\" Yjmtbwj=\"JD1.JMTBWJ\" /><Attachment Token=\"JD2\" Yjmtbwj=\"JD2.JMTBWJ\" />");
+            var source = TestFiles.Zip(Path.Combine(dir, "多阶段.JMTBWJ"), new Dictionary<string, object>
+            {
+                ["StageInfo.xml"] = stageInfo,
+                ["JD1.JMTBWJ"] = File.ReadAllBytes(Jmtbwj("9")),
+                ["JD2.JMTBWJ"] = File.ReadAllBytes(Jmtbwj("9")),
+            });
+            var messages = new List<string>();
+            WithModal<StageForm>(stage =>
+            {
+                messages.AddRange(Dialogs.Answer(true, () => Priv.Call(stage, "btnOpen_Click", null, null)));
+                stage.Close();
+            }, () => Priv.Call(form, "DoOpenExternFile", source));
+
+            Assert.Contains("解密失败！", messages.Single());
+            Assert.Empty(Priv.Get<Panel>(form, "centerPanel").Controls.OfType<InfoFrm2>());
+            Dialogs.Answer(true, () => form.Close());
+        }
+
+        [Fact]
         public void PiecesDecryptWithThePasswordAndMergeIntoTheProject()
         {
             var folder = AppFolder.NewDir();

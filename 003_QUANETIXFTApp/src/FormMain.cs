@@ -810,118 +810,9 @@ namespace QUANETIX.FT.App
                     }
                     else if (fileExt.ToLower().Equals(".jmtbwj"))
                     {
-                        var keyFilePath = Path.Combine(_filePath, "key.key");
-                        var keyValue = FileHelper.Read(keyFilePath);
-                        string password = string.Empty;
-
-                        var tbSigns = Path.Combine(_filePath, "TbFile.xml");
-                        var signs = XmlHelper.DeserializeByPath<Signs>(tbSigns);
-                        var authType = signs.SignList.Find(s => s.Token == "authType")?.Value;
-
-                        // A missing authType is handled the same way as e_Ca, by decrypting with the
-                        // certificate service. Any authType that matches none of the three
-                        // branches leaves the password empty, and it fails below.
-                        if (string.IsNullOrWhiteSpace(authType) || authType == AuthTpyeEnum.e_Ca.GetDescription())
-                        {
-                            if (!AhCaService.Init())
-                            {
-                                LoadHistoryFrm();
-                                return;
-                            }
-                            WaitHelper.Show("文件解密中，请稍候...");
-                            password = AhCaService.DncryptString(keyValue);
-                        }
-                        else if (authType == AuthTpyeEnum.eqianbao.GetDescription())
-                        {
-                            var frm = new MobileFrm(2)
-                            {
-                                DigitalEnvelopeList = new System.Collections.Generic.List<string>() { keyValue }
-                            };
-                            if (_isDoubleClickOpenMode)
-                            {
-                                frm.ShowInTaskbar = true;
-                            }
-                            frm.ShowDialog(this);
-                            // When the mobile dialog is cancelled or fails, the history view is
-                            // shown again, and nothing is recorded.
-                            if (!frm.IsOK)
-                            {
-                                LoadHistoryFrm();
-                                return;
-                            }
-                            password = frm.SymmetricKeys.FirstOrDefault()?.decryptStr;
-                        }
-                        else if (authType == AuthTpyeEnum.eaxb.GetDescription())
-                        {
-                            var frm = new QUANETIX.FT.App.Forms.MobileFrm(4)
-                            {
-                                EncCert4Axb = signs.SignList.Find(s => s.Token == "SignData")?.Value,
-                                EncData4Axb = keyValue
-                            };
-                            if (_isDoubleClickOpenMode)
-                            {
-                                frm.ShowInTaskbar = true;
-                            }
-                            frm.ShowDialog(this);
-                            if (!frm.IsOK)
-                            {
-                                LoadHistoryFrm();
-                                return;
-                            }
-                            password = frm.Plaintext4Axb;
-                        }
-
-                        // The wait box may still be open from the e_Ca branch, so it is closed
-                        // before the error dialog is shown.
-                        if (string.IsNullOrWhiteSpace(password))
-                        {
-                            WaitHelper.Close();
-                            UIMessageDialog.ShowErrorDialog(this, "解密失败！", UIStyle.Red);
-                            return;
-                        }
-                        LogManager.Instance.Info(authType + "解密成功");
-                        //找到所有文件类型文件
-                        WaitHelper.Show("文件解密中，请稍候...");
-                        var fileNames = Directory.GetFiles(_filePath, "*.JMTBWJ");
-                        try
-                        {
-                            Parallel.ForEach(fileNames, item =>
-                            {
-                                using (FileStream fs = new FileStream(item, FileMode.Open, FileAccess.Read))
-                                {
-                                    byte[] buffer = new byte[fs.Length];
-                                    fs.Read(buffer, 0, (int)fs.Length);
-                                    byte[] decryptBtyes = AesEncryptHepler.AESDecrypt(buffer, password + "0");
-                                    if (decryptBtyes == null)
-                                    {
-                                        isCADecryptOK = false;
-                                        return;
-                                    }
-                                    var fileNameWithoutExt = Path.GetFileNameWithoutExtension(item);
-                                    //存为压缩文件
-                                    var newItem = _filePath + "\\" + fileNameWithoutExt + ".zip";
-                                    using (FileStream newfs = new FileStream(newItem, FileMode.Create, FileAccess.ReadWrite))
-                                    {
-                                        newfs.Write(decryptBtyes, 0, decryptBtyes.Length);
-                                        newfs.Close();
-                                        newfs.Dispose();
-                                    }
-                                    fs.Close();
-                                    fs.Dispose();
-                                    buffer = null;
-                                    decryptBtyes = null;
-                                    GC.Collect();
-                                }
-                            });
-                        }
-                        catch (Exception ex)
-                        {
-                            var mess = ex.Message;
-                        }
-                        finally
-                        {
-                            WaitHelper.Close();
-                        }
+                        var decrypted = DecryptTbFile(_filePath);
+                        if (decrypted == null) return;
+                        isCADecryptOK = decrypted.Value;
                         TbFileCommonHandle(_filePath);
                     }
                     _configuration = GetConfiguration();
@@ -959,6 +850,130 @@ namespace QUANETIX.FT.App
             };
             _history.Nodes.Add(_h);
             XmlHelper.SerializerFile(_history, _historyFilePath);
+        }
+
+        /// <summary>
+        /// Decrypts a sealed bid unpacked in the folder: the password comes from key.key by the
+        /// way TbFile.xml's authType names, and each *.JMTBWJ piece is decrypted to a .zip beside
+        /// it. Returns null when it stopped with its message, otherwise whether every piece
+        /// decrypted.
+        /// </summary>
+        public bool? DecryptTbFile(string filePath)
+        {
+            var isCADecryptOK = true;
+            var keyFilePath = Path.Combine(filePath, "key.key");
+            var keyValue = FileHelper.Read(keyFilePath);
+            string password = string.Empty;
+
+            var tbSigns = Path.Combine(filePath, "TbFile.xml");
+            var signs = XmlHelper.DeserializeByPath<Signs>(tbSigns);
+            var authType = signs.SignList.Find(s => s.Token == "authType")?.Value;
+
+            // A missing authType is handled the same way as e_Ca, by decrypting with the
+            // certificate service. Any authType that matches none of the three
+            // branches leaves the password empty, and it fails below.
+            if (string.IsNullOrWhiteSpace(authType) || authType == AuthTpyeEnum.e_Ca.GetDescription())
+            {
+                if (!AhCaService.Init())
+                {
+                    LoadHistoryFrm();
+                    return null;
+                }
+                WaitHelper.Show("文件解密中，请稍候...");
+                password = AhCaService.DncryptString(keyValue);
+            }
+            else if (authType == AuthTpyeEnum.eqianbao.GetDescription())
+            {
+                var frm = new MobileFrm(2)
+                {
+                    DigitalEnvelopeList = new System.Collections.Generic.List<string>() { keyValue }
+                };
+                if (_isDoubleClickOpenMode)
+                {
+                    frm.ShowInTaskbar = true;
+                }
+                frm.ShowDialog(this);
+                // When the mobile dialog is cancelled or fails, the history view is
+                // shown again, and nothing is recorded.
+                if (!frm.IsOK)
+                {
+                    LoadHistoryFrm();
+                    return null;
+                }
+                password = frm.SymmetricKeys.FirstOrDefault()?.decryptStr;
+            }
+            else if (authType == AuthTpyeEnum.eaxb.GetDescription())
+            {
+                var frm = new QUANETIX.FT.App.Forms.MobileFrm(4)
+                {
+                    EncCert4Axb = signs.SignList.Find(s => s.Token == "SignData")?.Value,
+                    EncData4Axb = keyValue
+                };
+                if (_isDoubleClickOpenMode)
+                {
+                    frm.ShowInTaskbar = true;
+                }
+                frm.ShowDialog(this);
+                if (!frm.IsOK)
+                {
+                    LoadHistoryFrm();
+                    return null;
+                }
+                password = frm.Plaintext4Axb;
+            }
+
+            // The wait box may still be open from the e_Ca branch, so it is closed
+            // before the error dialog is shown.
+            if (string.IsNullOrWhiteSpace(password))
+            {
+                WaitHelper.Close();
+                UIMessageDialog.ShowErrorDialog(this, "解密失败！", UIStyle.Red);
+                return null;
+            }
+            LogManager.Instance.Info(authType + "解密成功");
+            //找到所有文件类型文件
+            WaitHelper.Show("文件解密中，请稍候...");
+            var fileNames = Directory.GetFiles(filePath, "*.JMTBWJ");
+            try
+            {
+                Parallel.ForEach(fileNames, item =>
+                {
+                    using (FileStream fs = new FileStream(item, FileMode.Open, FileAccess.Read))
+                    {
+                        byte[] buffer = new byte[fs.Length];
+                        fs.Read(buffer, 0, (int)fs.Length);
+                        byte[] decryptBtyes = AesEncryptHepler.AESDecrypt(buffer, password + "0");
+                        if (decryptBtyes == null)
+                        {
+                            isCADecryptOK = false;
+                            return;
+                        }
+                        var fileNameWithoutExt = Path.GetFileNameWithoutExtension(item);
+                        //存为压缩文件
+                        var newItem = filePath + "\\" + fileNameWithoutExt + ".zip";
+                        using (FileStream newfs = new FileStream(newItem, FileMode.Create, FileAccess.ReadWrite))
+                        {
+                            newfs.Write(decryptBtyes, 0, decryptBtyes.Length);
+                            newfs.Close();
+                            newfs.Dispose();
+                        }
+                        fs.Close();
+                        fs.Dispose();
+                        buffer = null;
+                        decryptBtyes = null;
+                        GC.Collect();
+                    }
+                });
+            }
+            catch (Exception ex)
+            {
+                var mess = ex.Message;
+            }
+            finally
+            {
+                WaitHelper.Close();
+            }
+            return isCADecryptOK;
         }
 
         /// <summary>

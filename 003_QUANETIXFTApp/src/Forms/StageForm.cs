@@ -56,6 +56,8 @@ namespace QUANETIX.FT.App.Forms
                     UIMessageDialog.ShowErrorDialog(this, "文件解析失败!", UIStyle.Red);
                     return;
                 }
+                // A sealed stage is decrypted as a single-stage sealed bid is; a failure opens nothing.
+                if (_type == HistoryControl.FileType.FT_JMTBWJ && _mainFrm.DecryptTbFile(stageDir) != true) return;
                 _mainFrm.TbFileCommonHandle(stageDir);
             }
             _mainFrm.OpenProject(_sourceFilePath, stageDir, _fileName, _type, _filePath);
