@@ -128,13 +128,14 @@ namespace PdfiumViewer
             }
         }
 
-        private float Zoom => _document == null || _document.PageCount == 0 ? 1 : Math.Max(100, ClientSize.Width - 2 * Gap) / _document.PageSizes[0].Width;
+        /// <summary>The scale that fits a page of this size to the view's width.</summary>
+        private float Zoom(SizeF size) => Math.Max(100, ClientSize.Width - 2 * Gap) / size.Width;
 
         private void UpdateScrollSize()
         {
             var height = Gap;
             if (_document != null)
-                foreach (var size in _document.PageSizes) height += (int)(size.Height * Zoom) + Gap;
+                foreach (var size in _document.PageSizes) height += (int)(size.Height * Zoom(size)) + Gap;
             AutoScrollMinSize = new Size(0, height);
         }
 
@@ -159,7 +160,8 @@ namespace PdfiumViewer
             var top = Gap + AutoScrollPosition.Y;
             for (var i = 0; i < _document.PageCount; i++)
             {
-                var size = new Size((int)(_document.PageSizes[i].Width * Zoom), (int)(_document.PageSizes[i].Height * Zoom));
+                var zoom = Zoom(_document.PageSizes[i]);
+                var size = new Size((int)(_document.PageSizes[i].Width * zoom), (int)(_document.PageSizes[i].Height * zoom));
                 var bounds = new Rectangle(Gap, top, size.Width, size.Height);
                 top += size.Height + Gap;
                 if (!bounds.IntersectsWith(e.ClipRectangle)) continue;
