@@ -30,28 +30,11 @@ namespace QUANETIX.FT.Tests
             });
         }
 
-        /// <summary>Runs the call while a timer acts on the first modal form of type T.</summary>
-        private static void WithModal<T>(Action<T> act, Action call) where T : Form
-        {
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
-                    if (form == null) return;
-                    timer.Stop();
-                    act(form);
-                };
-                timer.Start();
-                call();
-            }
-        }
-
         [Fact]
         public void CaKeyPathAsksPinThenFindsNoKeyAndDecryptsNothing()
         {
             var form = ZbwjTests.ShownMain();
-            WithModal<PasswordFrm>(pin =>
+            Dialogs.WithModal<PasswordFrm>(pin =>
             {
                 Priv.Get<TextBox>(pin, "txtPassword").Text = "123456";
                 Priv.Call(pin, "btnOK_Click", null, null);
@@ -68,7 +51,7 @@ namespace QUANETIX.FT.Tests
         {
             var form = ZbwjTests.ShownMain();
             string state = null;
-            WithModal<MobileFrm>(mobile =>
+            Dialogs.WithModal<MobileFrm>(mobile =>
             {
                 state = Priv.Get<Label>(mobile, "lbState").Text;
                 mobile.Close();
@@ -84,17 +67,9 @@ namespace QUANETIX.FT.Tests
         public void SealedStageOfAnUnknownAuthTypeFailsInTheStageDialogAndOpensNoView()
         {
             var form = ZbwjTests.ShownMain();
-            var dir = AppFolder.NewDir();
-            var stageInfo = TestFiles.Configuration(TestFiles.ZbItems, TestFiles.TbItems).Replace("<Attachments>",
-                "<Attachments Token=\"TB_PRJ_TBWJ\"><Attachment Token=\"JD1\" Yjmtbwj=\"JD1.JMTBWJ\" /><Attachment Token=\"JD2\" Yjmtbwj=\"JD2.JMTBWJ\" />");
-            var source = TestFiles.Zip(Path.Combine(dir, "多阶段.JMTBWJ"), new Dictionary<string, object>
-            {
-                ["StageInfo.xml"] = stageInfo,
-                ["JD1.JMTBWJ"] = File.ReadAllBytes(Jmtbwj("9")),
-                ["JD2.JMTBWJ"] = File.ReadAllBytes(Jmtbwj("9")),
-            });
+            var source = TestFiles.MultiStageBid(Path.Combine(AppFolder.NewDir(), "多阶段.JMTBWJ"), "Yjmtbwj", Jmtbwj("9"), Jmtbwj("9"));
             var messages = new List<string>();
-            WithModal<StageForm>(stage =>
+            Dialogs.WithModal<StageForm>(stage =>
             {
                 messages.AddRange(Dialogs.Answer(true, () => Priv.Call(stage, "btnOpen_Click", null, null)));
                 stage.Close();

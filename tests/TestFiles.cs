@@ -99,6 +99,22 @@ namespace QUANETIX.FT.Tests
         }
 
         /// <summary>
+        /// A multi-stage bid: StageInfo.xml whose TB_PRJ_TBWJ attachments JD2, JD1 name each stage's
+        /// bid file under the attribute of its kind (Wjmtbwj or Yjmtbwj), and the two stage files.
+        /// </summary>
+        public static string MultiStageBid(string path, string attribute, string stage1, string stage2)
+        {
+            var ext = Path.GetExtension(path);
+            return Zip(path, new Dictionary<string, object>
+            {
+                ["StageInfo.xml"] = Configuration(ZbItems, TbItems).Replace("<Attachments>",
+                    $"<Attachments Token=\"TB_PRJ_TBWJ\"><Attachment Token=\"JD2\" {attribute}=\"JD2{ext}\" /><Attachment Token=\"JD1\" {attribute}=\"JD1{ext}\" />"),
+                ["JD1" + ext] = File.ReadAllBytes(stage1),
+                ["JD2" + ext] = File.ReadAllBytes(stage2),
+            });
+        }
+
+        /// <summary>
         /// A bid archive: its zip part 0.zip holds Configuration.xml (with a 唱标附件 attachment), the
         /// bid PDF and the attachment file.
         /// </summary>

@@ -63,6 +63,23 @@ namespace QUANETIX.FT.Tests
             }
             return messages;
         }
+
+        /// <summary>Runs the call while a timer acts on the first modal form of type T.</summary>
+        public static void WithModal<T>(Action<T> act, Action call) where T : Form
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
+                    if (form == null) return;
+                    timer.Stop();
+                    act(form);
+                };
+                timer.Start();
+                call();
+            }
+        }
     }
 
     public static class Priv

@@ -71,30 +71,16 @@ namespace QUANETIX.FT.Tests
         {
             var form = ZbwjTests.ShownMain();
             var dir = AppFolder.NewDir();
-            var stageInfo = TestFiles.Configuration(TestFiles.ZbItems, TestFiles.TbItems).Replace("<Attachments>",
-                "<Attachments Token=\"TB_PRJ_TBWJ\"><Attachment Token=\"JD2\" Wjmtbwj=\"JD2.WJMTBWJ\" /><Attachment Token=\"JD1\" Wjmtbwj=\"JD1.WJMTBWJ\" />");
-            var source = TestFiles.Zip(Path.Combine(dir, "多阶段.WJMTBWJ"), new Dictionary<string, object>
-            {
-                ["StageInfo.xml"] = stageInfo,
-                ["JD1.WJMTBWJ"] = File.ReadAllBytes(TestFiles.Wjmtbwj(Path.Combine(dir, "1.WJMTBWJ"), "一阶段投标人")),
-                ["JD2.WJMTBWJ"] = File.ReadAllBytes(TestFiles.Wjmtbwj(Path.Combine(dir, "2.WJMTBWJ"), "二阶段投标人")),
-            });
+            var source = TestFiles.MultiStageBid(Path.Combine(dir, "多阶段.WJMTBWJ"), "Wjmtbwj",
+                TestFiles.Wjmtbwj(Path.Combine(dir, "1.WJMTBWJ"), "一阶段投标人"), TestFiles.Wjmtbwj(Path.Combine(dir, "2.WJMTBWJ"), "二阶段投标人"));
             var stages = new List<string>();
-            using (var timer = new Timer { Interval = 50 })
+            Dialogs.WithModal<StageForm>(dialog =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    var dialog = Application.OpenForms.OfType<StageForm>().FirstOrDefault(f => f.Modal);
-                    if (dialog == null) return;
-                    timer.Stop();
-                    var list = Priv.Get<ListBox>(dialog, "lstStages");
-                    stages.AddRange(list.Items.Cast<object>().Select(i => i.ToString()));
-                    list.SelectedIndex = 1;
-                    Priv.Call(dialog, "btnOpen_Click", null, null);
-                };
-                timer.Start();
-                Priv.Call(form, "DoOpenExternFile", source);
-            }
+                var list = Priv.Get<ListBox>(dialog, "lstStages");
+                stages.AddRange(list.Items.Cast<object>().Select(i => i.ToString()));
+                list.SelectedIndex = 1;
+                Priv.Call(dialog, "btnOpen_Click", null, null);
+            }, () => Priv.Call(form, "DoOpenExternFile", source));
 
             Assert.Equal(2, stages.Count);
             Assert.StartsWith("第1阶段", stages[0]);
