@@ -69,7 +69,9 @@ namespace QUANETIX.FT.Tests
             Assert.Equal(2, bookmarked.NumberOfPages);
             Assert.Equal("目录", SimpleBookmark.GetBookmark(bookmarked).Single()["Title"]);
             bookmarked.Close();
-            Assert.Throws<Exception>(() => PDFHelperByITextSharp.MergePdf(new List<Mark> { new Mark { FilePath = Path.Combine(dir, "none.pdf") } }, Path.Combine(dir, "x.pdf")));
+            var missing = new List<Mark> { marks[0], new Mark { FilePath = Path.Combine(dir, "none.pdf") } };
+            Assert.Throws<Exception>(() => PDFHelperByITextSharp.MergePdf(missing, Path.Combine(dir, "x.pdf")));
+            Assert.Throws<Exception>(() => PDFHelperByITextSharp.MergePdfWithBookMark(missing, Path.Combine(dir, "y.pdf")));
         }
 
         [Fact]
@@ -85,6 +87,8 @@ namespace QUANETIX.FT.Tests
                 writer.Invoke(null, new object[] { file });
                 Assert.True(PDFHelperByITextSharp.GetPageCount(file) >= 1, writer.Name);
             }
+            // both material summary rows are printed whole
+            Assert.Contains("材料费小计 - 1816.2408 -", PdfText.Of(Path.Combine(dir, "ThirdE2.pdf"), 1));
         }
     }
 

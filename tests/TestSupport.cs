@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using QUANETIX.BT.Common;
 using QUANETIX.UI;
@@ -119,6 +120,35 @@ namespace QUANETIX.FT.Tests
             var dir = Path.Combine(Path.GetTempPath(), "ft-tests", Guid.NewGuid().ToString());
             Directory.CreateDirectory(dir);
             return dir;
+        }
+    }
+
+    /// <summary>The text of a PDF page as PDFium reads it, for what a report prints.</summary>
+    public static class PdfText
+    {
+        [DllImport("pdfium")] private static extern void FPDF_InitLibrary();
+        [DllImport("pdfium")] private static extern IntPtr FPDF_LoadDocument(byte[] path, string password);
+        [DllImport("pdfium")] private static extern void FPDF_CloseDocument(IntPtr document);
+        [DllImport("pdfium")] private static extern IntPtr FPDF_LoadPage(IntPtr document, int index);
+        [DllImport("pdfium")] private static extern void FPDF_ClosePage(IntPtr page);
+        [DllImport("pdfium")] private static extern IntPtr FPDFText_LoadPage(IntPtr page);
+        [DllImport("pdfium")] private static extern void FPDFText_ClosePage(IntPtr text);
+        [DllImport("pdfium")] private static extern int FPDFText_CountChars(IntPtr text);
+        [DllImport("pdfium")] private static extern int FPDFText_GetText(IntPtr text, int start, int count, byte[] result);
+
+        /// <summary>Page 1 is the first.</summary>
+        public static string Of(string path, int page)
+        {
+            FPDF_InitLibrary();
+            var document = FPDF_LoadDocument(System.Text.Encoding.UTF8.GetBytes(path + "\0"), null);
+            var handle = FPDF_LoadPage(document, page - 1);
+            var text = FPDFText_LoadPage(handle);
+            var buffer = new byte[(FPDFText_CountChars(text) + 1) * 2];
+            var written = FPDFText_GetText(text, 0, buffer.Length / 2 - 1, buffer);
+            FPDFText_ClosePage(text);
+            FPDF_ClosePage(handle);
+            FPDF_CloseDocument(document);
+            return System.Text.Encoding.Unicode.GetString(buffer, 0, Math.Max(0, written - 1) * 2);
         }
     }
 }

@@ -413,8 +413,7 @@ namespace QUANETIX.BT.Common
         {
             Document pdfDoc = new Document();
             // The writer stays null until GetDocumentWriter succeeds; if that call throws, the
-            // finally block calls Close on null and a NullReferenceException hides the original
-            // error.
+            // finally block skips it and the original error reaches the caller.
             PdfWriter pdfWriter = null;
             try
             {
@@ -457,7 +456,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
 
@@ -502,7 +501,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
 
@@ -549,7 +548,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
         public static void ThirdH3(string fileName)
@@ -595,7 +594,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
 
@@ -697,7 +696,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
 
@@ -744,7 +743,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
 
@@ -790,7 +789,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
         public static void ThirdJ1(string fileName)
@@ -832,7 +831,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
         public static void ThirdJ2(string fileName)
@@ -878,7 +877,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
         /// <summary>
@@ -932,7 +931,7 @@ namespace QUANETIX.BT.Common
             {
                 //关闭流
                 pdfDoc.Close();
-                pdfWriter.Close();
+                pdfWriter?.Close();
             }
         }
         /// <summary>
@@ -1068,9 +1067,9 @@ namespace QUANETIX.BT.Common
         {
             Document document = new Document();
             PdfCopy copy = null;
+            PdfReader reader = null;
             try
             {
-                PdfReader reader = null;
                 PdfImportedPage page = null;
                 int n = 0;
                 // mark_i counts the pages already copied into the output, so a file's own
@@ -1138,6 +1137,7 @@ namespace QUANETIX.BT.Common
             }
             finally
             {
+                reader?.Close();
                 if (copy != null)
                     copy.Dispose();
                 if (copy != null)
@@ -1165,12 +1165,13 @@ namespace QUANETIX.BT.Common
             int totalPages = 0;
             int t = 0;
             var bookmarks = new List<INullValueDictionary<string, object>>();
+            PdfReader reader = null;
             try
             {
                 foreach (Mark mark in marks)
                 {
                     List<INullValueDictionary<string, object>> Bookmarks = new List<INullValueDictionary<string, object>>();
-                    PdfReader reader = new PdfReader(mark.FilePath);
+                    reader = new PdfReader(mark.FilePath);
                     reader.ConsolidateNamedDestinations();
                     int pages = reader.NumberOfPages;
                     var bookmark = iTextSharp.text.pdf.SimpleBookmark.GetBookmark(reader);
@@ -1216,12 +1217,13 @@ namespace QUANETIX.BT.Common
             }
             catch (Exception l)
             {
-                // Failures are only logged; the method returns normally, so callers cannot tell a
-                // failed merge from a successful one.
+                // As in MergePdf, the failure is logged and rethrown with its message.
                 LogManager.Instance.Error(Path.GetFileName(outputPdf), "合并签名PDF失败", l.ToString());
+                throw new Exception("合并签名PDF失败," + l.Message);
             }
             finally
             {
+                reader?.Close();
                 if (document != null)
                 {
                     document.Close();
