@@ -33,7 +33,9 @@ namespace QUANETIX.FT.Tests
                 + "<Dxgcxx Dxgcmc=\"一号楼\" Dxgcbh=\"1\" Je=\"2000.5\" Bkjzf=\"200\" Zgj=\"20\" Aqwmf=\"0\" Jzmj=\"0\">"
                 + Unit("土建", 1000.5m) + Unit("安装", 1000m) + "</Dxgcxx>"
                 + "<Dxgcxx Dxgcmc=\"室外配套工程\" Dxgcbh=\"2\" Je=\"500\" Bkjzf=\"0\" Zgj=\"0\" Aqwmf=\"0\" Jzmj=\"0\">"
-                + Unit("道路", 500m, "<Qdxm><QdBt Mc=\"土方\">" + Item + Item + "</QdBt></Qdxm><Rcjhz />") + "</Dxgcxx></JingJiBiao>");
+                + Unit("道路", 500m, "<Qdxm><QdBt Mc=\"土方\">" + Item + Item + "</QdBt></Qdxm>"
+                    + "<Zlje><ZljeMx Xh=\"1\" Mc=\"暂列金额\" Dw=\"项\" Zdje=\"92345.67\" /></Zlje>"
+                    + "<Zygczg><ZygczgMx Xh=\"1\" Mc=\"幕墙\" Gcnr=\"安装\" Je=\"205000.50\" /></Zygczg><Rcjhz />") + "</Dxgcxx></JingJiBiao>");
 
         private static string Titles(object kids) =>
             string.Join("|", ((IList<INullValueDictionary<string, object>>)kids).Select(k => k["Title"].ToString()));
@@ -49,14 +51,20 @@ namespace QUANETIX.FT.Tests
 
             var node = XmlHelper.DeserializeByPath<History>(AppFolder.HistoryFile).Nodes.Single();
             Assert.Equal("清单招标人", node.zbr);
-            var reader = new PdfReader(Directory.GetFiles(node.Extract, "*.pdf").Single());
-            Assert.Equal(11, reader.NumberOfPages);
+            var report = Directory.GetFiles(node.Extract, "*.pdf").Single();
+            var reader = new PdfReader(report);
+            Assert.Equal(13, reader.NumberOfPages);
             var outline = SimpleBookmark.GetBookmark(reader);
             // the E.2 group's two pages, written landscape, stay landscape in the merged report
             var e2 = Entry(Entry(Entry(outline, "室外配套工程")["Kids"], "道路")["Kids"], XmlBillHelper._thirdCatalog[2]);
             Assert.StartsWith("10 ", e2["Page"].ToString());
             Assert.All(new[] { 10, 11 }, p => Assert.True(reader.GetPageSizeWithRotation(p).Width > reader.GetPageSizeWithRotation(p).Height));
             reader.Close();
+            // each E.2 page counts the group's items and sums its own 定额 row; H.2 and H.3 print their totals
+            Assert.All(new[] { 10, 11 }, p => Assert.Contains($"第{p - 9}页共2页", PdfText.Of(report, p)));
+            Assert.All(new[] { 10, 11 }, p => Assert.Contains("小计 6 0 0 0", PdfText.Of(report, p)));
+            Assert.Contains("合计 92345.67", PdfText.Of(report, 12));
+            Assert.Contains("合计 205000.50", PdfText.Of(report, 13));
 
             Assert.Equal("A  投标总价封面|B  投标总价扉页|D.1  建设项目投标报价汇总表|一号楼|室外配套工程", Titles(outline));
             var section = Entry(outline, "一号楼");
@@ -68,7 +76,7 @@ namespace QUANETIX.FT.Tests
             Assert.StartsWith("7 ", Entry(outline, "室外配套工程")["Page"].ToString());
 
             var info = ZbwjTests.OpenedInfo(form);
-            Assert.Equal(11, info.pdfFrm.PdfViewer.Document.PageCount);
+            Assert.Equal(13, info.pdfFrm.PdfViewer.Document.PageCount);
             Dialogs.Answer(true, () => form.Close());
         }
 

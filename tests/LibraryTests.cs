@@ -202,7 +202,10 @@ namespace QUANETIX.FT.Tests
 
             var fields = ReflectionHelper.GetFieldInfos(typeof(QUANETIX.FT.App.Const));
             Assert.Equal("1.0.0.0", fields.Single(f => f.FieldName == "AppVersion").FieldValue);
-            Assert.Throws<ArgumentException>(() => ReflectionHelper.GetFieldInfos(typeof(Node)));
+            // instance fields are listed, with no value to read
+            var nodeFields = ReflectionHelper.GetFieldInfos(typeof(Node));
+            Assert.Equal(new[] { "EndPage", "NoPageIndex", "StartPage" }, nodeFields.Select(f => f.FieldName).OrderBy(n => n));
+            Assert.Equal(TypeEnum.BOOL, nodeFields.Single(f => f.FieldName == "NoPageIndex").PropertyType);
         }
     }
 
@@ -223,12 +226,21 @@ namespace QUANETIX.FT.Tests
             Assert.Equal("甲'; DROP TABLE bid; --", db.ExecuteScalar("SELECT name FROM bid WHERE id = @id", new SQLiteParameter("@id", 1)));
             Assert.Equal(0, SQLiteHelper.ExecuteNonQuery("INSERT INTO none VALUES (1)"));
 
-            db.ExecuteNonQueryBatch(new List<KeyValuePair<string, SQLiteParameter[]>>
+            // a failing statement rolls the batch back and reaches the caller
+            Assert.Throws<SQLiteException>(() => db.ExecuteNonQueryBatch(new List<KeyValuePair<string, SQLiteParameter[]>>
             {
                 new KeyValuePair<string, SQLiteParameter[]>("INSERT INTO bid (name) VALUES ('乙')", null),
                 new KeyValuePair<string, SQLiteParameter[]>("INSERT INTO none VALUES (1)", null),
-            });
+            }));
             Assert.Equal(1, SQLiteHelper.ExecuteQuery("SELECT * FROM bid").Rows.Count);
+            // each statement binds its own parameters, here positional ones
+            db.ExecuteNonQueryBatch(new List<KeyValuePair<string, SQLiteParameter[]>>
+            {
+                new KeyValuePair<string, SQLiteParameter[]>("INSERT INTO bid (name) VALUES (?)", new[] { new SQLiteParameter { Value = "乙" } }),
+                new KeyValuePair<string, SQLiteParameter[]>("INSERT INTO bid (name) VALUES (?)", new[] { new SQLiteParameter { Value = "丁" } }),
+            });
+            Assert.Equal(new object[] { "乙", "丁" }, SQLiteHelper.ExecuteQuery("SELECT name FROM bid WHERE id > 1 ORDER BY id").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            SQLiteHelper.ExecuteNonQuery("DELETE FROM bid WHERE id > 1");
 
             SQLiteHelper.dbConnection();
             SQLiteHelper.BeginTransaction();

@@ -124,6 +124,9 @@ namespace QUANETIX.BT.Framework
                         else if (rotation == 270) cb.AddTemplate(newPage, 0, 1f, -1f, 0, rectangle.Width, 0);
                         else cb.AddTemplate(newPage, 0, 0);
                     }
+                    // The imported pages are written out before the source file is released.
+                    writer.FreeReader(readpdf);
+                    readpdf.Close();
                 }
 
                 // The document must be closed before the temp file is reopened for bookmarking, or

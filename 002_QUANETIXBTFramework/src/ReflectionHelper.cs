@@ -60,8 +60,8 @@ namespace QUANETIX.BT.Framework
         }
 
         /// <summary>
-        /// GetFields returns only public fields. Their values are read with the Type object as the
-        /// instance, so only static fields, such as constants, read correctly.
+        /// GetFields returns only public fields. Only static fields, such as constants, have a value
+        /// without an instance; an instance field is listed with an empty value.
         /// </summary>
         public static List<PropertyModel> GetFieldInfos(Type t)
         {
@@ -78,7 +78,7 @@ namespace QUANETIX.BT.Framework
                 }
                 // Converting to a string is done through ToStr, so a null value still gets stored
                 // through that helper.
-                model.FieldValue = item.GetValue(t).ToStr();
+                model.FieldValue = (item.IsStatic ? item.GetValue(null) : null).ToStr();
                 model.FieldName = item.Name;
                 model.FieldInfo = item;
                 if (item.FieldType == typeof(int))

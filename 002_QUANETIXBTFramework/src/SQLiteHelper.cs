@@ -186,13 +186,13 @@ namespace QUANETIX.BT.Framework
             {
                 try
                 {
-                    // An open failure is only logged; the transaction below then throws on the
-                    // unopened connection, outside any catch.
+                    // An open failure is logged and handed to the caller.
                     conn.Open();
                 }
                 catch (Exception ex)
                 {
                     LogManager.Instance.Error(ex.Message);
+                    throw;
                 }
 
 
@@ -206,21 +206,24 @@ namespace QUANETIX.BT.Framework
                             foreach (KeyValuePair<string, SQLiteParameter[]> item in list)
                             {
                                 cmd.CommandText = item.Key;
+                                // The same command is reused for each statement, so the parameters
+                                // of the one before are dropped first.
+                                cmd.Parameters.Clear();
                                 if (item.Value != null)
                                 {
-                                    // The same command is reused for each statement, so parameters
-                                    // added earlier are still present in later iterations.
                                     cmd.Parameters.AddRange(item.Value);
                                 }
                                 cmd.ExecuteNonQuery();
                             }
                             // Reached only when every statement succeeds; on an error the commit
-                            // is skipped and disposing sqlTran undoes the batch.
+                            // is skipped, disposing sqlTran undoes the batch and the error reaches
+                            // the caller.
                             sqlTran.Commit();
                         }
                         catch (Exception ex)
                         {
                             LogManager.Instance.Error(ex.Message);
+                            throw;
                         }
                     }
                 }
@@ -317,9 +320,10 @@ namespace QUANETIX.BT.Framework
             }
             catch (Exception ex)
             {
-                // On this path the connection and command are left undisposed, and null is
-                // returned.
+                // On this path the connection and command are disposed, and null is returned.
                 LogManager.Instance.Error(ex.Message);
+                cmd.Dispose();
+                conn.Dispose();
                 return null;
             }
         }

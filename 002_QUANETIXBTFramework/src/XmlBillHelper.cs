@@ -52,6 +52,7 @@ namespace QUANETIX.BT.Framework
                         continue;
                     }
                     //投标总价封面，扉页
+                    sr?.Close();
                     sr = new StreamReader(Path.Combine(PathHelper.AppTemplatesDir + _firstCatalog2[i] + ".txt"));
                     var html = sr.ReadToEnd();
                     var tbxx = _jingJiBiao?.TouBiaoXx;
@@ -74,7 +75,7 @@ namespace QUANETIX.BT.Framework
             }
             finally
             {
-                // Only the reader most recently opened by the loop is still referenced here.
+                // The loop closes each earlier reader; only the last one is still open here.
                 sr?.Close();
                 sr?.Dispose();
             }
