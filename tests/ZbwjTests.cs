@@ -50,8 +50,13 @@ namespace QUANETIX.FT.Tests
             Assert.Equal(new[] { "示例项目", "示例招标人", "X/2024/BD01" }, rows.Select(r => r.txtVale.Text));
             Assert.All(rows, r => Assert.True(r.txtVale.ReadOnly));
 
+            // a second view of another type leaves this one's type and configuration alone
+            new InfoFrm2(node.Extract, null, HistoryControl.FileType.FT_JMTBWJ).Dispose();
             Click(info, "招标文件");
             Assert.Equal(3, info.pdfFrm.PdfViewer.Document.PageCount);
+            // only the info page on show takes the menu's clicks
+            Click(info, "招标基本信息");
+            Assert.Single(info.doinvokeParent.GetInvocationList());
             Dialogs.Answer(true, () => form.Close());
         }
     

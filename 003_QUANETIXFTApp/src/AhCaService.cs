@@ -118,10 +118,13 @@ namespace QUANETIX.FT.App
                     }
                 });
                 //校验加密数量是否一致
-                if (dirLists.Count != zip.Count)
+                // No piece at all means the zipping failed, and nothing would be sealed.
+                if (dirLists.Count == 0 || dirLists.Count != zip.Count)
                 {
                     LogManager.Instance.Error("Parallel加密失败：压缩文件数量与加密数量不匹配！");
                     UIMessageTip.ShowError("分片加密文件缺失！", 3000);
+                    FileHelper.DeleteFiles(delFiles.ToList());
+                    return new Tuple<bool, List<string>>(false, dirLists);
                 }
             }
             catch (Exception ex)
@@ -156,6 +159,12 @@ namespace QUANETIX.FT.App
             delFiles.Add(keyFile);
 
             signStr = SignString(password);
+            if (signStr.IsNull())
+            {
+                LogManager.Instance.Error("密钥签名失败！");
+                FileHelper.DeleteFiles(delFiles.ToList());
+                return new Tuple<bool, List<string>>(false, dirLists);
+            }
 
             // Each public property of FileModel becomes a Sign whose Token is the property name;
             // an existing token is overwritten, so repeated packing does not create duplicates.
@@ -194,6 +203,11 @@ namespace QUANETIX.FT.App
                 // The temporary encrypted pieces and key.key are removed only when the final
                 // archive was written; the plain zip pieces are left in place.
                 FileHelper.DeleteFiles(delFiles.ToList());
+            }
+            else
+            {
+                LogManager.Instance.Error("生成已加密投标文件失败！");
+                return new Tuple<bool, List<string>>(false, dirLists);
             }
 
             //记录时间
@@ -262,6 +276,11 @@ namespace QUANETIX.FT.App
                 WaitHelper.Close();
                 UIMessageTip.ShowError("AHCA数字证书助手异常，请卸载重新安装！");
                 return false;
+            }
+            finally
+            {
+                // A failed or cancelled check releases the dialog and the control hosted on it.
+                if (!result) frm.Dispose();
             }
         }
 

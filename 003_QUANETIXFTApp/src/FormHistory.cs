@@ -62,8 +62,10 @@ namespace QUANETIX.FT.App
             {
                 _history = value;
                 // Setting History rebuilds the page from scratch. The separators go too, and a
-                // null or empty history leaves the page blank.
+                // null or empty history leaves the page blank. The old cards are disposed.
+                var old = Controls.Cast<Control>().ToList();
                 Controls.Clear();
+                old.ForEach(c => c.Dispose());
                 LoadHistory();
             }
         }
@@ -327,6 +329,7 @@ namespace QUANETIX.FT.App
                     JingJiBiao revVal = XmlHelper.DeserializeByPath<JingJiBiao>(path18atb);
                     if (revVal == null)
                     {
+                        WaitHelper.Close();
                         UIMessageDialog.ShowErrorDialog(this, "文件解析失败!", UIStyle.Red);
                         return;
                     }
@@ -502,6 +505,7 @@ namespace QUANETIX.FT.App
                             catch (Exception ex)
                             {
                                 string str = ex.Message;
+                                isCADecryptOK = false;
                             }
                             finally
                             {
@@ -519,11 +523,12 @@ namespace QUANETIX.FT.App
                 }
 
 
-                // OpenProject is skipped only when some file decrypted to null.
+                // OpenProject is skipped only when some file failed to decrypt, which is shown.
                 if (isCADecryptOK)
                 {
                     _mainFrm.OpenProject(filePath, _filePath, _fileName, fileType, _filePath);
                 }
+                else UIMessageDialog.ShowErrorDialog(this, "解密失败！", UIStyle.Red);
                 return;
             }
             finally

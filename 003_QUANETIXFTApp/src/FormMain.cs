@@ -75,11 +75,11 @@ namespace QUANETIX.FT.App
                 // themselves in the taskbar.
                 _isDoubleClickOpenMode = true;
                 string sourceFilePath = string.Empty;
-                // Arguments are joined with nothing between them. A path that the shell split at
-                // spaces comes back without those spaces.
+                // Arguments are joined with a space between them, so a path that the shell split at
+                // spaces comes back whole.
                 foreach (string item in args)
                 {
-                    sourceFilePath += item;
+                    sourceFilePath += (sourceFilePath.Length > 0 ? " " : "") + item;
                 }
                 var path = Path.GetDirectoryName(sourceFilePath);
                 var account = "Administrator";
@@ -432,6 +432,9 @@ namespace QUANETIX.FT.App
             catch(Exception ex)
             {
                 string mess = ex.Message;
+                LogManager.Instance.Error("OpenProject", ex.ToString());
+                WaitHelper.Close();
+                UIMessageDialog.ShowErrorDialog(this, "文件打开失败!", UIStyle.Red);
             }
             finally
             {
@@ -517,11 +520,11 @@ namespace QUANETIX.FT.App
 
         private void btn_close_Click(object sender, EventArgs e)
         {
-            // While the history cards are in centerPanel, no project is open. Otherwise the first
-            // control is the opened InfoFrm2.
+            // Without an InfoFrm2 in centerPanel (the history cards, or nothing after a failed
+            // open), no project is open. Otherwise the first control is the opened InfoFrm2.
             if (_history.Nodes.Count == 0)
                 UIMessageDialog.ShowInfoDialog(this, "没有文件可供关闭！", this.Style);
-            else if (centerPanel.Controls.Contains(_historyFrm1))
+            else if (!centerPanel.Controls.OfType<InfoFrm2>().Any())
                 UIMessageDialog.ShowInfoDialog(this, "当前没有打开的项目！", this.Style);
             else
             {
@@ -555,7 +558,7 @@ namespace QUANETIX.FT.App
         {
             if (_history.Nodes.Count == 0)
                 UIMessageDialog.ShowInfoDialog(this, "没有文件可供导出！", this.Style);
-            else if (centerPanel.Controls.Contains(_historyFrm1))
+            else if (!centerPanel.Controls.OfType<InfoFrm2>().Any())
                 UIMessageDialog.ShowInfoDialog(this, "请先打开需要导出的文件！", this.Style);
             else
             {
@@ -856,7 +859,7 @@ namespace QUANETIX.FT.App
         /// Decrypts a sealed bid unpacked in the folder: the password comes from key.key by the
         /// way TbFile.xml's authType names, and each *.JMTBWJ piece is decrypted to a .zip beside
         /// it. Returns null when it stopped with its message, otherwise whether every piece
-        /// decrypted.
+        /// decrypted; a piece that did not is shown as 解密失败！ too.
         /// </summary>
         public bool? DecryptTbFile(string filePath)
         {
@@ -968,11 +971,13 @@ namespace QUANETIX.FT.App
             catch (Exception ex)
             {
                 var mess = ex.Message;
+                isCADecryptOK = false;
             }
             finally
             {
                 WaitHelper.Close();
             }
+            if (!isCADecryptOK) UIMessageDialog.ShowErrorDialog(this, "解密失败！", UIStyle.Red);
             return isCADecryptOK;
         }
 

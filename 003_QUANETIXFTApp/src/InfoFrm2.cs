@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace QUANETIX.FT.App
@@ -15,11 +16,11 @@ namespace QUANETIX.FT.App
         /// <summary>
         /// 配置
         /// </summary>
-        static Configuration _configuration;
+        Configuration _configuration;
         /// <summary>
         /// 文件类型
         /// </summary>
-        static HistoryControl.FileType _fileType;
+        HistoryControl.FileType _fileType;
 
         public PdfViewFrm pdfFrm;
 
@@ -30,8 +31,7 @@ namespace QUANETIX.FT.App
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// _configuration and _fileType are static, so each new InfoFrm2 overwrites them for every
-        /// open instance.
+        /// Each InfoFrm2 keeps its own configuration and file type.
         /// </summary>
         public InfoFrm2(string path = "", Configuration configuration = null, HistoryControl.FileType type = HistoryControl.FileType.FT_UNKNOWN)
         {
@@ -145,7 +145,11 @@ namespace QUANETIX.FT.App
             // Only one page is shown at a time; the previous page is cleared before the new one is
             // added.
             if (this.uiPanel1 != null)
+            {
+                // The info pages cleared away are no longer called on later clicks.
+                foreach (var page in this.uiPanel1.Controls.OfType<ProjectInfoFrm>()) doinvokeParent -= page.ParentDataChanged;
                 this.uiPanel1.Controls.Clear();
+            }
 
             // The page choice rests on the label text built in InfoFrm2_Load: any label containing
             // "基本信息" opens the info page, all others the PDF view.
@@ -161,7 +165,7 @@ namespace QUANETIX.FT.App
                     string sourcePath = _zbAttachmentList.Find(a => a.Token == jdToken).Value;
 
                     string dest = Path.Combine(_filePath, sourcePath);
-                    // This replaces the static configuration, so later PDF pages also use the
+                    // This replaces this view's configuration, so later PDF pages also use the
                     // chosen stage's configuration.
                     _configuration = XmlHelper.DeserializeByPath<Configuration>(dest);
                 }

@@ -11,25 +11,24 @@ namespace QUANETIX.FT.App
 {
     public partial class ProjectInfoFrm : UIPage
     {
-        public static Configuration _configuration;
-        static List<Attachment> _attachmentList;
+        public Configuration _configuration;
+        List<Attachment> _attachmentList;
 
         /// <summary>
         /// 文件类型
         /// </summary>
-        static HistoryControl.FileType _fileType;
+        HistoryControl.FileType _fileType;
         public ProjectInfoFrm(ConfData confData, HistoryControl.FileType fileType)
         {
             InitializeComponent();
-            // These fields are static, so opening a second form replaces the configuration,
-            // attachment list, path and file type for every open instance.
+            // Each page keeps its own configuration, attachment list, path and file type.
             _configuration = confData?.Configuration;
             _attachmentList = _configuration?.Attachments?.AttachmentList;
             _filePath = confData?.FilePath;
             _fileType = fileType;
             InitData();
         }
-        static string _filePath = string.Empty;
+        string _filePath = string.Empty;
 
         private void InitData()
         {
