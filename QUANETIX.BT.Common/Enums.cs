@@ -54,7 +54,7 @@ namespace QUANETIX.BT.Common
     /// <summary>
     /// Where a bid's key is decrypted; the description is the value stored in TbFile.xml's authType.
     /// </summary>
-    public enum AuthTpyeEnum
+    public enum AuthTypeEnum
     {
         [Description("1")]
         e_Ca,

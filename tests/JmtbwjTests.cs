@@ -26,7 +26,7 @@ namespace QUANETIX.FT.Tests
             {
                 ["key.key"] = "wrapped-key",
                 ["TbFile.xml"] = $"<Signs><Sign Token=\"authType\" Value=\"{authType}\" /></Signs>",
-                ["0.JMTBWJ"] = AesEncryptHepler.AESEncrypt(File.ReadAllBytes(Path.Combine(inner, "0.zip")), Password + "0"),
+                ["0.JMTBWJ"] = AesEncryptHelper.AESEncrypt(File.ReadAllBytes(Path.Combine(inner, "0.zip")), Password + "0"),
             });
         }
 
@@ -87,8 +87,8 @@ namespace QUANETIX.FT.Tests
             SevZipHelper.Un7Z(Jmtbwj("1"), folder);
             var piece = File.ReadAllBytes(Path.Combine(folder, "0.JMTBWJ"));
 
-            Assert.Null(AesEncryptHepler.AESDecrypt(piece, "wrong-password-0"));
-            File.WriteAllBytes(Path.Combine(folder, "0.zip"), AesEncryptHepler.AESDecrypt(piece, Password + "0"));
+            Assert.Null(AesEncryptHelper.AESDecrypt(piece, "wrong-password-0"));
+            File.WriteAllBytes(Path.Combine(folder, "0.zip"), AesEncryptHelper.AESDecrypt(piece, Password + "0"));
             var form = ZbwjTests.ShownMain();
             form.TbFileCommonHandle(folder);
 

@@ -165,7 +165,7 @@ namespace QUANETIX.BT.Framework
         /// <summary>
         /// 当前的认证方式
         /// </summary>
-        public static AuthTpyeEnum AuthTpye { get; set; }
+        public static AuthTypeEnum AuthTpye { get; set; }
 
         /// <summary>
         /// 登录成功的任务数据

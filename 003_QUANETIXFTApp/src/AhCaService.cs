@@ -92,7 +92,7 @@ namespace QUANETIX.FT.App
 
             // A fresh 15-character password is drawn for each bid; every piece is encrypted with
             // it plus the suffix "0", while only the bare password is wrapped and signed.
-            var password = AesEncryptHepler.GetIv(15, "abcdefghijklmnopqrstuvwxyz0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ~!@#$%^&*()_+:");
+            var password = AesEncryptHelper.GetIv(15, "abcdefghijklmnopqrstuvwxyz0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ~!@#$%^&*()_+:");
             var signStr = "";
             try
             {
@@ -108,7 +108,7 @@ namespace QUANETIX.FT.App
                             // piece to 2 GB, which the 50 MiB split keeps well clear of.
                             var buffer = new byte[fsRead.Length];
                             fsRead.Read(buffer, 0, (int)fsRead.Length);
-                            buffer = AesEncryptHepler.AESEncrypt(buffer, password + "0");
+                            buffer = AesEncryptHelper.AESEncrypt(buffer, password + "0");
                             fsWrite.Write(buffer, 0, buffer.Length);
                             zip.Add(newPath);
                             delFiles.Add(newPath);

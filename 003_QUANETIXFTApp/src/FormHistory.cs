@@ -399,7 +399,7 @@ namespace QUANETIX.FT.App
                             // A missing or blank authType takes the certificate path. An authType
                             // matching no branch leaves password empty, and that is reported as a
                             // decryption failure below.
-                            if (string.IsNullOrWhiteSpace(authType) || authType == EnumUtil.GetDescription(AuthTpyeEnum.e_Ca, true))
+                            if (string.IsNullOrWhiteSpace(authType) || authType == EnumUtil.GetDescription(AuthTypeEnum.e_Ca, true))
                             {
                                 // If the certificate service fails to start, the method returns
                                 // without a message.
@@ -411,7 +411,7 @@ namespace QUANETIX.FT.App
                                 password = AhCaService.DncryptString(encKeyFileContent);
 
                             }
-                            else if (authType == EnumUtil.GetDescription(AuthTpyeEnum.eqianbao, true))
+                            else if (authType == EnumUtil.GetDescription(AuthTypeEnum.eqianbao, true))
                             {
                                 //调用e签宝SDK
                                 //多条(mchKey=应用key&mchKeyPw=应用key密码)
@@ -424,7 +424,7 @@ namespace QUANETIX.FT.App
                                 password = frm.SymmetricKeys?.FirstOrDefault()?.decryptStr;
 
                             }
-                            else if (authType == EnumUtil.GetDescription(AuthTpyeEnum.eaxb, true))
+                            else if (authType == EnumUtil.GetDescription(AuthTypeEnum.eaxb, true))
                             {
                                 //调用a.x.b SDK 
                                 //单条(encCert=SignData;encData= 互解密串)
@@ -469,7 +469,7 @@ namespace QUANETIX.FT.App
 
                                         // The AES key is the password with "0" appended: "abc"
                                         // becomes "abc0".
-                                        byte[] fileContent = AesEncryptHepler.AESDecrypt(handleByte, password + "0");
+                                        byte[] fileContent = AesEncryptHelper.AESDecrypt(handleByte, password + "0");
                                         if (fileContent == null)
                                         {
                                             isCADecryptOK = false;

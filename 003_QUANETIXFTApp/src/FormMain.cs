@@ -875,7 +875,7 @@ namespace QUANETIX.FT.App
             // A missing authType is handled the same way as e_Ca, by decrypting with the
             // certificate service. Any authType that matches none of the three
             // branches leaves the password empty, and it fails below.
-            if (string.IsNullOrWhiteSpace(authType) || authType == AuthTpyeEnum.e_Ca.GetDescription())
+            if (string.IsNullOrWhiteSpace(authType) || authType == AuthTypeEnum.e_Ca.GetDescription())
             {
                 if (!AhCaService.Init())
                 {
@@ -885,7 +885,7 @@ namespace QUANETIX.FT.App
                 WaitHelper.Show("文件解密中，请稍候...");
                 password = AhCaService.DncryptString(keyValue);
             }
-            else if (authType == AuthTpyeEnum.eqianbao.GetDescription())
+            else if (authType == AuthTypeEnum.eqianbao.GetDescription())
             {
                 var frm = new MobileFrm(2)
                 {
@@ -905,7 +905,7 @@ namespace QUANETIX.FT.App
                 }
                 password = frm.SymmetricKeys.FirstOrDefault()?.decryptStr;
             }
-            else if (authType == AuthTpyeEnum.eaxb.GetDescription())
+            else if (authType == AuthTypeEnum.eaxb.GetDescription())
             {
                 var frm = new QUANETIX.FT.App.Forms.MobileFrm(4)
                 {
@@ -945,7 +945,7 @@ namespace QUANETIX.FT.App
                     {
                         byte[] buffer = new byte[fs.Length];
                         fs.Read(buffer, 0, (int)fs.Length);
-                        byte[] decryptBtyes = AesEncryptHepler.AESDecrypt(buffer, password + "0");
+                        byte[] decryptBtyes = AesEncryptHelper.AESDecrypt(buffer, password + "0");
                         if (decryptBtyes == null)
                         {
                             isCADecryptOK = false;

@@ -7,7 +7,7 @@ namespace QUANETIX.BT.Common
     /// <summary>
     /// AES (ECB, PKCS7) with the key string's UTF-8 bytes as the key: 16, 24 or 32 characters.
     /// </summary>
-    public static class AesEncryptHepler
+    public static class AesEncryptHelper
     {
         public static byte[] AESEncrypt(byte[] data, string key)
         {
