@@ -34,8 +34,7 @@ namespace QUANETIX.BT.Common
             var rect = iTextSharp.text.PageSize.A4;
             if (isRotate)
                 rect = rect.Rotate();
-            Rectangle rect4 = new Rectangle(rect);
-            pdfDoc.SetPageSize(rect4);
+            pdfDoc.SetPageSize(new Rectangle(rect));
             return new Tuple<Document, PdfWriter>(pdfDoc, pdfWriter);
         }
         /// <summary>
@@ -62,7 +61,7 @@ namespace QUANETIX.BT.Common
             table.SetWidths(new int[] { 40, 45, 15 });
             PdfPCell cell;
             cell = new PdfPCell(new Phrase("工程名称：" + projectName, normalFont));
-            cell.Border = 0;
+            cell.Border = Rectangle.NO_BORDER;
             cell.SetLeading(0, 1.20f);
             table.AddCell(cell);
             // The "section" prefix is only added when a section is given; otherwise the middle
@@ -72,11 +71,11 @@ namespace QUANETIX.BT.Common
                 section = "标段:" + section;
             }
             cell = new PdfPCell(new Phrase(section, normalFont));
-            cell.Border = 0;
+            cell.Border = Rectangle.NO_BORDER;
             cell.SetLeading(0, 1.20f);
             table.AddCell(cell);
             cell = new PdfPCell(new Phrase($"第{page}页共{count}页", normalFont));
-            cell.Border = 0;
+            cell.Border = Rectangle.NO_BORDER;
             cell.SetLeading(0, 1.20f);
             cell.UseAscender = true;
             cell.HorizontalAlignment = Element.ALIGN_RIGHT;
@@ -214,8 +213,7 @@ namespace QUANETIX.BT.Common
             {
                 //创建文档
                 //设置纸张大小
-                Rectangle rect3 = new Rectangle(iTextSharp.text.PageSize.A4.Rotate());
-                pdfDoc.SetPageSize(rect3);
+                pdfDoc.SetPageSize(new Rectangle(iTextSharp.text.PageSize.A4.Rotate()));
                 pdfDoc.Open();
 
                 pdfDoc.GetHeader("分部分项工程量清单综合单价分析表", "示例招标清单xml052901", "单位工程");
@@ -277,8 +275,7 @@ namespace QUANETIX.BT.Common
             {
                 //创建文档
                 //设置纸张大小
-                Rectangle rect3 = new Rectangle(iTextSharp.text.PageSize.A4);
-                pdfDoc.SetPageSize(rect3);
+                pdfDoc.SetPageSize(new Rectangle(iTextSharp.text.PageSize.A4));
                 pdfDoc.Open();
 
                 pdfDoc.GetHeader("分部分项工程量清单综合单价分析表", "示例招标清单xml052901", "单位工程");
@@ -682,10 +679,10 @@ namespace QUANETIX.BT.Common
                 pdfDoc.Add(pdfPTable);
                 string note = "说 明：此表项目名称、数量由招标人填写，编制最高投标限价时，综合单价由招标人按有关计价规定确定；投标时，综合单价由投标人自主报价，按招标人所列数量计算合价计入投标总价中。结算时，按发承包双方确认的实际数量计算。";
                 #region 页尾
-                Phrase phra = new Phrase(note, noteFont);
+                Phrase phrase = new Phrase(note, noteFont);
                 // Unlike the other tables, this note is added to the normal flow after the table
                 // instead of being fixed at the foot of the page by GenerateNote.
-                pdfDoc.Add(phra);
+                pdfDoc.Add(phrase);
                 #endregion
             }
             catch (Exception)
@@ -1009,10 +1006,10 @@ namespace QUANETIX.BT.Common
                 stamped = true;
                 return new Tuple<bool, string>(true, "");
             }
-            catch (Exception l)
+            catch (Exception ex)
             {
-                LogManager.Instance.Error(Path.GetFileName(filePath), "添加水印失败", l.ToString());
-                return new Tuple<bool, string>(false, "添加水印失败:" + l.Message);
+                LogManager.Instance.Error(Path.GetFileName(filePath), "添加水印失败", ex.ToString());
+                return new Tuple<bool, string>(false, "添加水印失败:" + ex.Message);
             }
             finally
             {
@@ -1036,14 +1033,13 @@ namespace QUANETIX.BT.Common
         /// <returns></returns>
         public static int GetPageCount(string pdfFilePath)
         {
-            PdfReader preader = null;
+            PdfReader reader = null;
             try
             {
                 // Returns the page count, or -1 when the file cannot be opened or parsed, so
                 // callers must treat negative values as a read failure rather than a count.
-                preader = new PdfReader(pdfFilePath);
-                var pageCount = preader.NumberOfPages;
-                return pageCount;
+                reader = new PdfReader(pdfFilePath);
+                return reader.NumberOfPages;
             }
             catch (Exception)
             {
@@ -1051,10 +1047,10 @@ namespace QUANETIX.BT.Common
             }
             finally
             {
-                if (preader != null)
-                    preader.Close();
-                if (preader != null)
-                    preader.Dispose();
+                if (reader != null)
+                    reader.Close();
+                if (reader != null)
+                    reader.Dispose();
             }
         }
         /// <summary>
@@ -1127,13 +1123,13 @@ namespace QUANETIX.BT.Common
                 LogManager.Instance.Info(Path.GetFileName(outMergeFile), "合并成功");
                 return true;
             }
-            catch (Exception l)
+            catch (Exception ex)
             {
-                LogManager.Instance.Error(Path.GetFileName(outMergeFile), "合并失败", l.ToString());
+                LogManager.Instance.Error(Path.GetFileName(outMergeFile), "合并失败", ex.ToString());
 
                 // The original exception is logged in full, then rethrown as a new exception
                 // carrying only the message, so callers lose the original type and stack trace.
-                throw new Exception("合并失败," + l.Message);
+                throw new Exception("合并失败," + ex.Message);
             }
             finally
             {
@@ -1170,7 +1166,7 @@ namespace QUANETIX.BT.Common
             {
                 foreach (Mark mark in marks)
                 {
-                    List<INullValueDictionary<string, object>> Bookmarks = new List<INullValueDictionary<string, object>>();
+                    List<INullValueDictionary<string, object>> kids = new List<INullValueDictionary<string, object>>();
                     reader = new PdfReader(mark.FilePath);
                     reader.ConsolidateNamedDestinations();
                     int pages = reader.NumberOfPages;
@@ -1188,7 +1184,7 @@ namespace QUANETIX.BT.Common
                         iTextSharp.text.pdf.SimpleBookmark.ShiftPageNumbers(bookmark, t, null);
                         t += pages;
                         if (bookmark != null)
-                            Bookmarks.AddRange(bookmark);
+                            kids.AddRange(bookmark);
                         //第一份文件的总页数
                         totalPages = pages;
                     }
@@ -1196,7 +1192,7 @@ namespace QUANETIX.BT.Common
                     {
                         iTextSharp.text.pdf.SimpleBookmark.ShiftPageNumbers(bookmark, t, null);
                         if (bookmark != null)
-                            Bookmarks.AddRange(bookmark);
+                            kids.AddRange(bookmark);
                         t += pages;
                         totalPages += pages;
                     }
@@ -1210,16 +1206,16 @@ namespace QUANETIX.BT.Common
                     { { "Title", mark.Title},
                         { "Action","GoTo"},
                         { "Page",(totalPages -pages+1)+ " XYZ 0 0 0" },
-                        { "Kids",Bookmarks}});
+                        { "Kids",kids}});
                 }
                 copy.Outlines = bookmarks;
                 LogManager.Instance.Info(Path.GetFileName(outputPdf), "合并签名PDF成功");
             }
-            catch (Exception l)
+            catch (Exception ex)
             {
                 // As in MergePdf, the failure is logged and rethrown with its message.
-                LogManager.Instance.Error(Path.GetFileName(outputPdf), "合并签名PDF失败", l.ToString());
-                throw new Exception("合并签名PDF失败," + l.Message);
+                LogManager.Instance.Error(Path.GetFileName(outputPdf), "合并签名PDF失败", ex.ToString());
+                throw new Exception("合并签名PDF失败," + ex.Message);
             }
             finally
             {
@@ -1250,9 +1246,9 @@ namespace QUANETIX.BT.Common
                 stamper.Close();
                 return true;
             }
-            catch (Exception l)
+            catch (Exception ex)
             {
-                LogManager.Instance.Error(Path.GetFileName(pdfPath), "生成书签失败", l.ToString());
+                LogManager.Instance.Error(Path.GetFileName(pdfPath), "生成书签失败", ex.ToString());
                 return false;
             }
             finally
