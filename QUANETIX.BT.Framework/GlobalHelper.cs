@@ -165,7 +165,7 @@ namespace QUANETIX.BT.Framework
         /// <summary>
         /// 当前的认证方式
         /// </summary>
-        public static AuthTypeEnum AuthTpye { get; set; }
+        public static AuthTypeEnum AuthType { get; set; }
 
         /// <summary>
         /// 登录成功的任务数据
@@ -178,7 +178,7 @@ namespace QUANETIX.BT.Framework
         /// <summary>
         /// 动态口令登录成功的任务数据
         /// </summary>
-        public static TaskResultData4Sasd QueryLoginTaskData4ASasd { get; set; }
+        public static TaskResultData4Sasd QueryLoginTaskData4Sasd { get; set; }
         /// <summary>
         /// 共享签证书登录成功的任务数据
         /// </summary>

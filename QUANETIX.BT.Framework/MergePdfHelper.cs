@@ -171,22 +171,22 @@ namespace QUANETIX.BT.Framework
                 // marks.
                 marks.Where(m => m.Level == 1).ToList().ForEach(mark1 => { outlines.Add(parseMarkToDict(mark1)); });
 
-                var jingjibiaos = XmlBillHelper._jingJiBiao?.Dxgcxx;
-                // If _jingJiBiao is null, jingjibiaos is null and the foreach throws, which skips
+                var subProjects = XmlBillHelper._jingJiBiao?.Dxgcxx;
+                // If _jingJiBiao is null, subProjects is null and the foreach throws, which skips
                 // writing the output file.
-                foreach (var jingJiBiao in jingjibiaos)
+                foreach (var subProject in subProjects)
                 {
-                    var jingJiBiaoTitle = jingJiBiao?.Dxgcmc;
-                    var dangXiangGongChengTitles = jingJiBiao?.Dwgcxx.Select(d => d.Dwgcmc).ToList();
+                    var subProjectTitle = subProject?.Dxgcmc;
+                    var unitProjectTitles = subProject?.Dwgcxx.Select(d => d.Dwgcmc).ToList();
                     // Classify1 is 1-based and matches the section's position in Dxgcxx; IndexOf
                     // returns the first equal entry, so a repeated entry would reuse an earlier
                     // number.
-                    int classify1 = jingjibiaos.IndexOf(jingJiBiao) + 1;
+                    int classify1 = subProjects.IndexOf(subProject) + 1;
                     var item1Marks = marks.Where(m => m.Classify1 == classify1).ToList();
                     var kids2 = new List<INullValueDictionary<string, object>>();
                     item1Marks.Where(m => m.Level == 2).ToList().ForEach(mark2 => { kids2.Add(parseMarkToDict(mark2)); });
 
-                    for (int i = 0; i < dangXiangGongChengTitles.Count; i++)
+                    for (int i = 0; i < unitProjectTitles.Count; i++)
                     {
                         //单位工程
                         var kids3 = new List<INullValueDictionary<string, object>>();
@@ -199,13 +199,13 @@ namespace QUANETIX.BT.Framework
                             item3Marks.ForEach(mark3 => { kids3.Add(parseMarkToDict(mark3)); });
                             // The unit work entry links to the page of its first file.
                             var page = item3Marks[0].Page;
-                            kids2.Add(parseMarkToDict(new Mark() { Title = dangXiangGongChengTitles[i], Page = page.ToInt(), Kids = kids3 }));
+                            kids2.Add(parseMarkToDict(new Mark() { Title = unitProjectTitles[i], Page = page, Kids = kids3 }));
                         }
                     }
                     // Every section entry links to its own first level 2 mark; with no level 2 mark
                     // the page is 0 and the entry has no link.
-                    var qingdan_page = item1Marks.Where(m => m.Level == 2).FirstOrDefault()?.Page;
-                    outlines.Add(parseMarkToDict(new Mark() { Title = jingJiBiaoTitle, Page = qingdan_page.ToInt(), Kids = kids2 }));
+                    var sectionPage = item1Marks.Where(m => m.Level == 2).FirstOrDefault()?.Page;
+                    outlines.Add(parseMarkToDict(new Mark() { Title = subProjectTitle, Page = sectionPage.ToInt(), Kids = kids2 }));
                 }
 
                 reader = new PdfReader(filePath);

@@ -15,7 +15,6 @@ namespace QUANETIX.BT.Framework
         /// </summary>
         public static List<PropertyModel> GetPropertyInfos(Type t)
         {
-            string typeName = t.FullName;
             List<PropertyModel> list = new List<PropertyModel>();
             List<PropertyInfo> props = t.GetProperties().ToList();
 
@@ -65,7 +64,6 @@ namespace QUANETIX.BT.Framework
         /// </summary>
         public static List<PropertyModel> GetFieldInfos(Type t)
         {
-            string typeName = t.FullName;
             List<FieldInfo> fields = t.GetFields().ToList();
             List<PropertyModel> list = new List<PropertyModel>();
             foreach (var item in fields)

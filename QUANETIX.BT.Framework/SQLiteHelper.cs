@@ -41,10 +41,10 @@ namespace QUANETIX.BT.Framework
         {
             // Always under the application's base directory; folderName is not used. The folder is
             // created on first use.
-            string fol = AppDomain.CurrentDomain.BaseDirectory + "/db/";
-            if (!Directory.Exists(fol))
-                Directory.CreateDirectory(fol);
-            dbPath = fol + dbName;
+            string folder = AppDomain.CurrentDomain.BaseDirectory + "/db/";
+            if (!Directory.Exists(folder))
+                Directory.CreateDirectory(folder);
+            dbPath = folder + dbName;
         }
 
         /// <summary>
@@ -249,10 +249,9 @@ namespace QUANETIX.BT.Framework
                         {
                             cmd.Parameters.AddRange(parameters);
                         }
-                        object rusult = cmd.ExecuteScalar();
                         // A query with no rows gives null, which looks the same as the null
                         // returned on an error.
-                        return rusult;
+                        return cmd.ExecuteScalar();
                     }
                     catch (Exception ex)
                     {
@@ -315,8 +314,7 @@ namespace QUANETIX.BT.Framework
                     cmd.Parameters.AddRange(parameters);
                 }
                 conn.Open();
-                SQLiteDataReader sqlite_datareader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-                return sqlite_datareader;
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception ex)
             {
@@ -404,8 +402,7 @@ namespace QUANETIX.BT.Framework
                 try
                 {
                     conn.Open();
-                    DataTable dt = conn.GetSchema("TABLES");
-                    return dt;
+                    return conn.GetSchema("TABLES");
                 }
                 catch (Exception ex)
                 {

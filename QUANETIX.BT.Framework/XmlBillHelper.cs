@@ -41,7 +41,7 @@ namespace QUANETIX.BT.Framework
 
                 _jingJiBiao = jingJiBiao;
                 // The last catalog entry (D.1) is built as a table by First3. The earlier entries
-                // (the covers) are filled from text templates named by the matching _firstCatalog2
+                // (the covers) are filled from text templates named by the matching _firstCatalogTemplates
                 // entry. Both arrays must stay the same length and in the same order.
                 for (int i = 0; i < _firstCatalog.Length; i++)
                 {
@@ -53,7 +53,7 @@ namespace QUANETIX.BT.Framework
                     }
                     //投标总价封面，扉页
                     sr?.Close();
-                    sr = new StreamReader(Path.Combine(PathHelper.AppTemplatesDir + _firstCatalog2[i] + ".txt"));
+                    sr = new StreamReader(Path.Combine(PathHelper.AppTemplatesDir + _firstCatalogTemplates[i] + ".txt"));
                     var html = sr.ReadToEnd();
                     var tbxx = _jingJiBiao?.TouBiaoXx;
                     // Placeholders are replaced positionally: the N-th name in the comma list
@@ -95,15 +95,15 @@ namespace QUANETIX.BT.Framework
                 // The stamper writes a "-temp" copy next to the template in the templates folder;
                 // the template itself is only read.
                 pdfStamper = new PdfStamper(pdfReader, new FileStream(outputTempFile, FileMode.Create));
-                var s = pdfStamper.AcroFields;
+                var fields = pdfStamper.AcroFields;
                 // The substitution font lets Chinese text render in the form fields.
-                s.AddSubstitutionFont(PDFHelperByITextSharp.baseFont);
-                foreach (var de in s.Fields)
+                fields.AddSubstitutionFont(PDFHelperByITextSharp.baseFont);
+                foreach (var field in fields.Fields)
                 {
-                    Debug.WriteLine(de);
+                    Debug.WriteLine(field);
                 }
-                s.SetField("$Zbr", "123456789");
-                s.SetField("$Xmmc", "1234567890");
+                fields.SetField("$Zbr", "123456789");
+                fields.SetField("$Xmmc", "1234567890");
                 // Flattening turns the filled fields into static page content once the stamper is
                 // closed.
                 pdfStamper.FormFlattening = true;
@@ -145,9 +145,9 @@ namespace QUANETIX.BT.Framework
 
                 #region 生成页眉页脚PDF内容
                 document.Open();
-                string[] strs1 = _firstCatalog[index].Split(' ');
+                string[] parts = _firstCatalog[index].Split(' ');
                 //获取子标题
-                string title = strs1[strs1.Length - 1];
+                string title = parts[parts.Length - 1];
                 PDFHelperByITextSharp.GetHeader(document, title, jingJiBiao.Xmmc, "");
                 PdfPTable tableJsgc = PDFHelperByITextSharp.GetPdfPTable(5, new float[] { 10, 30, 20, 20, 20 });
                 PDFHelperByITextSharp.AddRowspan(tableJsgc, "序号", 2);
@@ -214,9 +214,9 @@ namespace QUANETIX.BT.Framework
 
                 #region 生成页眉页脚PDF内容
                 document.Open();
-                string[] strs1 = _secondCatalog.Split(' ');
+                string[] parts = _secondCatalog.Split(' ');
                 //获取子标题
-                string title = strs1[strs1.Length - 1];
+                string title = parts[parts.Length - 1];
                 PDFHelperByITextSharp.GetHeader(document, title, xmmc, bdmc);
                 PdfPTable tableDwgcxx = PDFHelperByITextSharp.GetPdfPTable(5, new float[] { 10, 30, 20, 20, 20 });
                 PDFHelperByITextSharp.AddRowspan(tableDwgcxx, "序号", 2);
@@ -421,14 +421,14 @@ namespace QUANETIX.BT.Framework
                 writer = tuple.Item2;
                 document.Open();
                 #region 生成页眉页脚PDF内容
-                var cou = dwgcxx.Qdxm.Count();
-                var pageNumer = 0;
+                var pageCount = dwgcxx.Qdxm.Count();
+                var pageNumber = 0;
                 foreach (var item in dwgcxx.Qdxm)
                 {
-                    pageNumer++;
-                    // pageNumer counts entries and cou is the entry total, so the header reads "n
-                    // of cou".
-                    PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc, pageNumer, cou);
+                    pageNumber++;
+                    // pageNumber counts entries and pageCount is the entry total, so the header
+                    // reads "n of pageCount".
+                    PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc, pageNumber, pageCount);
                     PdfPTable table = PDFHelperByITextSharp.GetPdfPTable(11, new float[] { 25, 45, 50, 350, 40, 40, 40, 40, 45, 50, 40 });
                     PDFHelperByITextSharp.AddRowspan(table, "序号", 3);
                     PDFHelperByITextSharp.AddRowspan(table, "项目编号", 3);
@@ -519,28 +519,26 @@ namespace QUANETIX.BT.Framework
                 writer = tuple.Item2;
                 document.Open();
                 #region 生成页眉页脚PDF内容
-                var cou = dwgcxx.Qdxm.Sum(m => (m as QdBt)?.Qdmx.Count ?? 1);
-                var pageNumer = 0;
+                var pageCount = dwgcxx.Qdxm.Sum(m => (m as QdBt)?.Qdmx.Count ?? 1);
+                var pageNumber = 0;
                 foreach (var item in dwgcxx.Qdxm)
                 {
                     #region 将信息整合为List
                     List<Qdmx> qdmxList = new List<Qdmx>();
                     if (item.GetType().Name == "QdBt")
                     {
-                        QdBt prevQd = (QdBt)item;
-                        qdmxList = prevQd!.Qdmx;
+                        qdmxList = ((QdBt)item).Qdmx;
                     }
                     else
                     {
-                        var item1 = (Qdmx)item;
-                        qdmxList.Add(item1);
+                        qdmxList.Add((Qdmx)item);
                     }
                     #endregion
 
                     foreach (var item2 in qdmxList)
                     {
-                        pageNumer++;
-                        PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc, pageNumer, cou);
+                        pageNumber++;
+                        PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc, pageNumber, pageCount);
 
                         #region 第一个表格
                         PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(8, new float[] { 45, 55, 45, 180, 45, 30, 45, 50 });
@@ -701,7 +699,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(6, new float[] { 40, 50, 150, 60, 50, 50 });
-                TableAddCellEx(table1, new object[] { "序号", "项目编码", "项目名称", "计算基数", "费率(%)", "金额(元)", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "项目编码", "项目名称", "计算基数", "费率(%)", "金额(元)", });
                 foreach (var item in dwgcxx.Csxm.ZjCs)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -748,7 +746,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(6, new float[] { 40, 50, 150, 60, 50, 50 });
-                TableAddCellEx(table1, new object[] { "序号", "项目编码", "项目名称", "计算基数", "费率(%)", "金额(元)", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "项目编码", "项目名称", "计算基数", "费率(%)", "金额(元)", });
                 foreach (var item in dwgcxx.Bkjzf)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -795,7 +793,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(3, new float[] { 40, 150, 60 });
-                TableAddCellEx(table1, new object[] { "序号", "项目名称", "金额(元)", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "项目名称", "金额(元)", });
                 foreach (var item in dwgcxx.Qtxm)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -841,7 +839,7 @@ namespace QUANETIX.BT.Framework
                     "计量单位",
                     "暂定金额(元)",
                     "备注",
-                }); ;
+                });
                 foreach (var item in dwgcxx.Zlje)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -886,7 +884,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(5, new float[] { 10, 35, 15, 20, 40 });
-                TableAddCellEx(table1, new object[] { "序号", "工程名称", "工程内容", "金额(元)", "备注", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "工程名称", "工程内容", "金额(元)", "备注", });
                 foreach (var item in dwgcxx.Zygczg)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -932,7 +930,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(6, new float[] { 10, 35, 15, 15, 20, 20 });
-                TableAddCellEx(table1, new object[] { "序号", "项目名称", "单位", "数量", "综合单价(元)", "合价(元)", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "项目名称", "单位", "数量", "综合单价(元)", "合价(元)", });
                 foreach (var item in dwgcxx.Jrg)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -994,7 +992,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(6, new float[] { 10, 35, 15, 55, 20, 20 });
-                TableAddCellEx(table1, new object[] { "序号", "工程名称", "项目价值(元)", "服务内容", "费率(%)", "金额(元)", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "工程名称", "项目价值(元)", "服务内容", "费率(%)", "金额(元)", });
                 foreach (var item in dwgcxx.Zcbfwf)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -1040,7 +1038,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(6, new float[] { 10, 35, 55, 15, 20, 20 });
-                TableAddCellEx(table1, new object[] { "序号", "工程名称", "计算基础", "计算基数", "费率(%)", "金额(元)", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "工程名称", "计算基础", "计算基数", "费率(%)", "金额(元)", });
                 foreach (var item in dwgcxx.Sj)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -1084,7 +1082,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(5, new float[] { 10, 55, 15, 20, 20 });
-                TableAddCellEx(table1, new object[] { "序号", "材料(工程设备)名称/规格/型号", "计量单位", "数量", "单价(元)", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "材料(工程设备)名称/规格/型号", "计量单位", "数量", "单价(元)", });
                 foreach (var item in dwgcxx.Clzg)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -1130,7 +1128,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(7, new float[] { 10, 45, 13, 13, 13, 13, 13 });
-                TableAddCellEx(table1, new object[] { "序号", "材料(工程设备)名称/规格/型号", "计量单位", "数量", "单价(元)", "合价(元)", "备注", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "材料(工程设备)名称/规格/型号", "计量单位", "数量", "单价(元)", "合价(元)", "备注", });
                 foreach (var item in dwgcxx.Fbrgycl)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -1178,7 +1176,7 @@ namespace QUANETIX.BT.Framework
                 #region 生成页眉页脚PDF内容
                 PDFHelperByITextSharp.GetHeader(document, fileNameAndTitle.Item2, xmmc, bdmc);
                 PdfPTable table1 = PDFHelperByITextSharp.GetPdfPTable(8, new float[] { 10, 40, 20, 15, 15, 15, 20, 20 });
-                TableAddCellEx(table1, new object[] { "序号", "材料(工程设备)名称/规格/型号", "计量单位", "数量", "风险系数(%)", "基准单价", "投标单价", "备注", }); ;
+                TableAddCellEx(table1, new object[] { "序号", "材料(工程设备)名称/规格/型号", "计量单位", "数量", "风险系数(%)", "基准单价", "投标单价", "备注", });
                 foreach (var item2 in item.CbrgyclMxCef)
                 {
                     TableAddCellEx(table1, new object[]{
@@ -1226,16 +1224,16 @@ namespace QUANETIX.BT.Framework
         }
         /// <summary>
         /// Each object becomes one cell through ToStr, in order. When isCenter is given, it must be
-        /// at least as long as ob; a shorter array throws IndexOutOfRangeException. The number of
+        /// at least as long as values; a shorter array throws IndexOutOfRangeException. The number of
         /// objects, together with any spans added before, has to fill whole rows of the table's
         /// column count.
         /// </summary>
-        private static PdfPTable TableAddCellEx(PdfPTable table, object[] ob, bool[]? isCenter = null)
+        private static PdfPTable TableAddCellEx(PdfPTable table, object[] values, bool[]? isCenter = null)
         {
-            for (int i = 0; i < ob.Length; i++)
+            for (int i = 0; i < values.Length; i++)
             {
-                if (isCenter != null) PDFHelperByITextSharp.AddCellEx(table, ob[i].ToStr(), isCenter[i], 20);
-                else PDFHelperByITextSharp.AddCellEx(table, ob[i].ToStr(), true, 20);
+                if (isCenter != null) PDFHelperByITextSharp.AddCellEx(table, values[i].ToStr(), isCenter[i], 20);
+                else PDFHelperByITextSharp.AddCellEx(table, values[i].ToStr(), true, 20);
             }
             return table;
         }
@@ -1244,18 +1242,18 @@ namespace QUANETIX.BT.Framework
         /// </summary>
         private static System.Tuple<string, string> GetFileAndTitle(int thirdIndex, int index, int secondIndex)
         {
-            string vs = _thirdCatalog[thirdIndex];
+            string catalog = _thirdCatalog[thirdIndex];
             // The title is the last space-separated token. Entries pad the code with several
             // spaces, which Split(' ') turns into empty strings, so only the final token is taken.
             // The title part must therefore contain no spaces.
-            string[] strs = vs.Split(' ');
+            string[] parts = catalog.Split(' ');
             // Pages are named "{secondIndex}-{index}.{catalog entry}.pdf". For example,
             // sub-project 2, unit 3, entry "F    措项施项目清单与计价表" gives "2-3.F    措项施项目清单与计价表.pdf".
             // Sorting these names by prefix keeps the D.1 and cover pages (prefix "0-0.") ahead of
             // sub-project pages. D.2 pages take index 0, so they sort before their own unit pages.
             // Changing this pattern changes that order.
-            string fileName = PathHelper.AppTempCopeDirByReport + secondIndex + "-" + index + "." + vs + ".pdf";
-            return new System.Tuple<string, string>(fileName, strs[strs.Length - 1]);
+            string fileName = PathHelper.AppTempCopeDirByReport + secondIndex + "-" + index + "." + catalog + ".pdf";
+            return new System.Tuple<string, string>(fileName, parts[parts.Length - 1]);
         }
         /// <summary>
         /// 经济标实例
@@ -1269,7 +1267,7 @@ namespace QUANETIX.BT.Framework
             $"B  投标总价扉页",
             $"D.1  建设项目投标报价汇总表",
         };
-        public static string[] _firstCatalog2 = new string[]{
+        public static string[] _firstCatalogTemplates = new string[]{
             $"A",
             $"B",
             $"D.1",
