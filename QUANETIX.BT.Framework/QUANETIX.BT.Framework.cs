@@ -243,7 +243,7 @@ namespace QUANETIX.BT.Framework
         public string JmfDecrypt { set; get; } = string.Empty;
         #endregion
 
-        #region MyRegion
+        #region 机器码
         /// <summary>
         /// 通过WMI获取Mac地址
         /// </summary>
