@@ -30,24 +30,24 @@ namespace QUANETIX.FT.App
             // Returns null for an empty folder, so callers must not assume a list; EncryptFiles
             // would fail on it.
             if (list == null || list.Count == 0) return null;
-            var tzipFile = Path.Combine(path, fileName+Const.ExtZip);
-            if (SevZipHelper.Zip7zFiles(list.Select(m => m.FullName).ToList(), tzipFile))
+            var archive = Path.Combine(path, fileName+Const.ExtZip);
+            if (SevZipHelper.Zip7zFiles(list.Select(m => m.FullName).ToList(), archive))
             {
-                var mg = new FileSplit(tzipFile);
+                var fileSplit = new FileSplit(archive);
                 // 50M
-                if (mg.FileSize > 52428800)
+                if (fileSplit.FileSize > 52428800)
                 {
                     // 52428800 bytes is 50 MiB (50 × 1024 × 1024); only archives larger than this
                     // are split, so a 120 MiB archive gives pieces 0.zip, 1.zip and 2.zip.
-                    mg.PieceSize = 52428800;
-                    for (var i = 0; i < mg.PieceCount; i++)
+                    fileSplit.PieceSize = 52428800;
+                    for (var i = 0; i < fileSplit.PieceCount; i++)
                     {
                         var zipFile = Path.Combine(path, (i + Const.ExtZip));
-                        FileHelper.BytesFile(mg.getPiece(i), zipFile);
+                        FileHelper.BytesFile(fileSplit.getPiece(i), zipFile);
                         files.Add(zipFile);
                     }
 
-                    FileHelper.DeleteFile(tzipFile);
+                    FileHelper.DeleteFile(archive);
                 }
                 else
                 {
@@ -58,7 +58,7 @@ namespace QUANETIX.FT.App
                     File.Delete(zipFile);
                     // Directory.Move also renames a file, but fails if the target exists, which is
                     // why any old 0.zip is deleted first.
-                    Directory.Move(tzipFile, zipFile);
+                    Directory.Move(archive, zipFile);
                     files.Add(zipFile);
                 }
             }
@@ -140,21 +140,21 @@ namespace QUANETIX.FT.App
 
             // The wrap must round-trip through the key's decrypt; any mismatch aborts before
             // key.key is written.
-            var aa = EncryptString(password);
+            var encryptedPassword = EncryptString(password);
             //校验加密密钥
-            if (aa.IsNull() || !password.Equals(DncryptString(aa)))
+            if (encryptedPassword.IsNull() || !password.Equals(DecryptString(encryptedPassword)))
             {
                 LogManager.Instance.Error("密钥校验失败！");
                 FileHelper.DeleteFiles(delFiles.ToList());
                 return new Tuple<bool, List<string>>(false, dirLists);
             }
 
-            LogManager.Instance.Info("加密成功:",aa);
+            LogManager.Instance.Info("加密成功:",encryptedPassword);
 
             var keyFile = Path.Combine(path, Const.Key);
             // key.key holds the wrapped password and goes into the final archive next to the
             // encrypted pieces.
-            FileHelper.Write(keyFile, aa, false);
+            FileHelper.Write(keyFile, encryptedPassword, false);
             zip.Add(keyFile);
             delFiles.Add(keyFile);
 
@@ -168,22 +168,22 @@ namespace QUANETIX.FT.App
 
             // Each public property of FileModel becomes a Sign whose Token is the property name;
             // an existing token is overwritten, so repeated packing does not create duplicates.
-            var tfileInfo = new FileModel(tfile, aa, signStr, dirLists.Count, "", GetServiceIdentifier(), "");
+            var tfileInfo = new FileModel(tfile, encryptedPassword, signStr, dirLists.Count, "", GetServiceIdentifier(), "");
             PropertyInfo[] properties = tfileInfo.GetType().GetProperties();
-            foreach (PropertyInfo t in properties)
+            foreach (PropertyInfo property in properties)
             {
-                var sign = signs.SignList.Find(s => s.Token == t.Name);
+                var sign = signs.SignList.Find(s => s.Token == property.Name);
                 if (sign == null)
                 {
                     signs.SignList.Add(new Sign()
                     {
-                        Token = t.Name,
-                        Value = t.GetValue(tfileInfo).ToStr(),
+                        Token = property.Name,
+                        Value = property.GetValue(tfileInfo).ToStr(),
                     });
                 }
                 else
                 {
-                    sign.Value = t.GetValue(tfileInfo).ToStr();
+                    sign.Value = property.GetValue(tfileInfo).ToStr();
                 }
             }
 
@@ -311,70 +311,70 @@ namespace QUANETIX.FT.App
         /// </summary>
         public static string EncryptString(string aSourceStr)
         {
-            var empty = string.Empty;
+            var result = string.Empty;
             try
             {
                     var stopwatch = new Stopwatch();
                     stopwatch.Start();
 
                     if (cmscom.Encrypt(aSourceStr, certPem))
-                        empty = cmscom.EncryptedData;
+                        result = cmscom.EncryptedData;
                     else
                         LogManager.Instance.Error("加密失败,错误原因：" + GetLastErrorText());
 
                     stopwatch.Stop();
                     LogManager.Instance.Info("CA加密时间：" + stopwatch.ElapsedMilliseconds);
 
-                    return empty;
+                    return result;
             }
             catch (Exception ex)
             {
                 LogManager.Instance.Error(string.Format("加密异常,ex：{0}", ex));
-                return empty;
+                return result;
             }
         }
 
-        public static string DncryptString(string aSourceStr)
+        public static string DecryptString(string aSourceStr)
         {
-            var empty = string.Empty;
+            var result = string.Empty;
             try
             {
                 if (cmscom.Decrypt(aSourceStr))
-                    empty = cmscom.DecryptedData;
+                    result = cmscom.DecryptedData;
                 else
                     LogManager.Instance.Error("解密失败,错误原因：" + GetLastErrorText());
 
-                return empty;
+                return result;
             }
             catch (Exception ex)
             {
                 LogManager.Instance.Error(string.Format("解密异常,ex：{0}", ex));
-                return empty;
+                return result;
             }
         }
 
         public static string SignString(string aSourceStr)
         {
-            var empty = string.Empty;
+            var result = string.Empty;
             try
             {
                     var stopwatch = new Stopwatch();
                     stopwatch.Start();
 
                     if (cmscom.Sign(aSourceStr))
-                        empty = cmscom.SignedData;
+                        result = cmscom.SignedData;
                     else
                         LogManager.Instance.Error("签名失败,错误原因：" + GetLastErrorText());
 
                     stopwatch.Stop();
                     LogManager.Instance.Info("CA签名时间：" + stopwatch.ElapsedMilliseconds);
 
-                    return empty;
+                    return result;
             }
             catch (Exception ex)
             {
                 LogManager.Instance.Error(string.Format("签名异常,ex：{0}", ex));
-                return empty;
+                return result;
             }
         }
 

@@ -95,10 +95,10 @@ namespace QUANETIX.FT.App
         {
             if (_history == null) return;
             List<HistoryNode> historyNodeAll = _history.Nodes.OrderByDescending(h => h.ModifyTime).ToList();
-            int TotalCount = historyNodeAll.Count;
-            if (TotalCount == 0) return;
+            int totalCount = historyNodeAll.Count;
+            if (totalCount == 0) return;
             //上下切换逆序加载历史卡片
-            for (int i = (TotalCount > HalfPageSize ? HalfPageSize : TotalCount) - 1; i > -1; i--)
+            for (int i = (totalCount > HalfPageSize ? HalfPageSize : totalCount) - 1; i > -1; i--)
             {
                 HistoryNode node = historyNodeAll[i];
                 HistoryControl historyCard = new HistoryControl();
@@ -108,11 +108,11 @@ namespace QUANETIX.FT.App
                 // The number shown is i + 1 + StartIndex, zero-padded to two digits: i 2 with
                 // StartIndex 5 gives "08", and 100 stays "100". StartIndex changes only the
                 // numbering, never which nodes are picked.
-                string x = (i + 1 + StartIndex).ToString().PadLeft(2, '0');
+                string number = (i + 1 + StartIndex).ToString().PadLeft(2, '0');
                 historyCard.Name = "historyCard" + (i + 1 + StartIndex);
                 historyCard.uiLinkLabelProjectName.LinkColor = Color.FromArgb(44, 115, 255);
 
-                historyCard.Number = x;
+                historyCard.Number = number;
                 //项目名称
                 historyCard.uiLinkLabelProjectName.Text = node.ProjectName;
                 //招标人
@@ -178,7 +178,7 @@ namespace QUANETIX.FT.App
                 }
                 catch (Exception ex)
                 {
-                    LogManager.Instance.Error(new string[] { "历史记录删除错误", ex.Message.ToString() });
+                    LogManager.Instance.Error(new string[] { "历史记录删除错误", ex.Message });
                 }
             }            
         }
@@ -193,7 +193,7 @@ namespace QUANETIX.FT.App
             this.Controls.Remove(historyControl);
 
             var delPath = historyControl.Path;
-            var delExract = historyControl.Extract;
+            var delExtract = historyControl.Extract;
             // Nodes are matched by Path only, and the first match is removed from the in-memory
             // list. The event below hands that node to subscribers.
             var delNode = _history.Nodes.Find(n => n.Path == delPath);
@@ -204,9 +204,9 @@ namespace QUANETIX.FT.App
             {
                 // The extract folder is removed with its contents. A failed delete is ignored, so
                 // the event is still raised.
-                if (Directory.Exists(delExract))
+                if (Directory.Exists(delExtract))
                 {
-                    Directory.Delete(delExract, true);
+                    Directory.Delete(delExtract, true);
                 }
 
             }
@@ -315,26 +315,26 @@ namespace QUANETIX.FT.App
                 else if(fileType == HistoryControl.FileType.FT_GCLQD)
                 {
                     WaitHelper.Show("文件解析中，请稍候...");
-                    string jd_18atbGuidStr = Guid.NewGuid().ToString();
-                    string guid18atbStr = jd_18atbGuidStr + ".18atb";
-                    string path18atb = Path.Combine(_filePath, guid18atbStr);
+                    string guidStr = Guid.NewGuid().ToString();
+                    string fileName18atb = guidStr + ".18atb";
+                    string path18atb = Path.Combine(_filePath, fileName18atb);
                     // The copy and the merged PDF share one GUID, so "g.18atb" gets its report at
                     // "g.pdf" in the same folder.
                     File.Copy(filePath, path18atb, true);
 
-                    string guidPdfStr = jd_18atbGuidStr + ".pdf";
-                    string pdfPath = Path.Combine(_filePath, guidPdfStr);
+                    string pdfFileName = guidStr + ".pdf";
+                    string pdfPath = Path.Combine(_filePath, pdfFileName);
 
                     //解析18atb内容
-                    JingJiBiao revVal = XmlHelper.DeserializeByPath<JingJiBiao>(path18atb);
-                    if (revVal == null)
+                    JingJiBiao jingJiBiao = XmlHelper.DeserializeByPath<JingJiBiao>(path18atb);
+                    if (jingJiBiao == null)
                     {
                         WaitHelper.Close();
                         UIMessageDialog.ShowErrorDialog(this, "文件解析失败!", UIStyle.Red);
                         return;
                     }
 
-                    XmlBillHelper.XmlToPdf(revVal);
+                    XmlBillHelper.XmlToPdf(jingJiBiao);
                     MergePdfHelper.MergePdfFiles(PathHelper.AppTempCopeDirByReport, pdfPath);
 
 
@@ -384,17 +384,17 @@ namespace QUANETIX.FT.App
                         else if (extension.ToLower().Equals(".jmtbwj"))
                         {
                             // 获取TbFile的key.key
-                            string key_encKeyFilePath = Path.Combine(_filePath, "key.key");
+                            string encKeyFilePath = Path.Combine(_filePath, "key.key");
                             // key.key holds the encrypted key, which each signing method turns
                             // into the password.
-                            string encKeyFileContent = FileHelper.Read(key_encKeyFilePath);
+                            string encKeyFileContent = FileHelper.Read(encKeyFilePath);
 
                             string password = string.Empty;
 
                             //获取本地公钥识别口令来源(1-ca 2-e签宝 3-安心签)
                             string tbFilePath = Path.Combine(_filePath, "TbFile.xml");
-                            Signs signsxml = XmlHelper.DeserializeByPath<Signs>(tbFilePath);
-                            string authType = signsxml.SignList.Find(s => s.Token == "authType")?.Value;
+                            Signs signs = XmlHelper.DeserializeByPath<Signs>(tbFilePath);
+                            string authType = signs.SignList.Find(s => s.Token == "authType")?.Value;
 
                             // A missing or blank authType takes the certificate path. An authType
                             // matching no branch leaves password empty, and that is reported as a
@@ -408,7 +408,7 @@ namespace QUANETIX.FT.App
                                     return;
 
                                 WaitHelper.Show("文件解密中，请稍候...");
-                                password = AhCaService.DncryptString(encKeyFileContent);
+                                password = AhCaService.DecryptString(encKeyFileContent);
 
                             }
                             else if (authType == EnumUtil.GetDescription(AuthTypeEnum.eqianbao, true))
@@ -429,7 +429,7 @@ namespace QUANETIX.FT.App
                                 //调用a.x.b SDK 
                                 //单条(encCert=SignData;encData= 互解密串)
                                 MobileFrm frm = new MobileFrm(4);
-                                frm.EncCert4Axb = signsxml.SignList.Find(s => s.Token == "SignData")?.Value;
+                                frm.EncCert4Axb = signs.SignList.Find(s => s.Token == "SignData")?.Value;
                                 frm.EncData4Axb = encKeyFileContent;
                                 frm.ShowDialog(this);
                                 if (!frm.IsOK)
@@ -502,9 +502,8 @@ namespace QUANETIX.FT.App
 
 
                             }
-                            catch (Exception ex)
+                            catch (Exception)
                             {
-                                string str = ex.Message;
                                 isCADecryptOK = false;
                             }
                             finally

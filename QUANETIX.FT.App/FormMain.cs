@@ -83,8 +83,8 @@ namespace QUANETIX.FT.App
                 }
                 var path = Path.GetDirectoryName(sourceFilePath);
                 var account = "Administrator";
-                string alllowedUserRights = "RW";
-                AddDirectorySecurity(path, account, alllowedUserRights);
+                string allowedUserRights = "RW";
+                AddDirectorySecurity(path, account, allowedUserRights);
 
                 if (File.Exists(_historyFilePath))
                 {
@@ -101,7 +101,7 @@ namespace QUANETIX.FT.App
         /// FullControl, and W adds Write. The rule is inherited by subfolders and files. Any
         /// exception, such as the account lacking rights to change the ACL, is swallowed.
         /// </summary>
-        public static void AddDirectorySecurity(string FileName, string Account, string UserRights)
+        public static void AddDirectorySecurity(string DirectoryName, string Account, string UserRights)
         {
             try
             {
@@ -128,7 +128,7 @@ namespace QUANETIX.FT.App
                     Rights |= FileSystemRights.Write;
                 }
                 bool isSuccess; //修改是否成功的标志
-                DirectoryInfo dInfo = new DirectoryInfo(FileName);
+                DirectoryInfo dInfo = new DirectoryInfo(DirectoryName);
                 DirectorySecurity dSecurity = dInfo.GetAccessControl();
                 InheritanceFlags inherit = InheritanceFlags.None;
                 //继承权限
@@ -139,7 +139,7 @@ namespace QUANETIX.FT.App
                 dSecurity.ModifyAccessRule(AccessControlModification.Add, accessRule, out isSuccess);
                 dInfo.SetAccessControl(dSecurity);
                 //读取
-                DirectorySecurity ds = Directory.GetAccessControl(FileName, AccessControlSections.All);
+                DirectorySecurity ds = Directory.GetAccessControl(DirectoryName, AccessControlSections.All);
                 foreach (FileSystemAccessRule fileSystemAccessRule in ds.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount)))
                 {
                     Console.WriteLine("----------------------------------");
@@ -225,26 +225,26 @@ namespace QUANETIX.FT.App
                 var nodes = _history.Nodes.OrderByDescending(h => h.ModifyTime).ToList();
                 var nodes1 = new List<HistoryNode>();
                 var nodes2 = new List<HistoryNode>();
-                var pageSize1 = 5;//每页显示数量
+                var halfPageSize = 5;//每页显示数量
                 var count = nodes.Count;
                 var history1 = new History();
                 var history2 = new History();
                 // The history shows at most 10 entries per page, split 5 left and 5 right. With 3
                 // entries all three go left. With 8 entries the split is 5 and 3. With 14 entries
                 // the split is 5 and 5, and the rest is reached through paging.
-                if (count <= pageSize1)
+                if (count <= halfPageSize)
                 {
                     nodes1 = nodes;
                 }
-                else if (count > pageSize1 && count <= PAGE_SIZE)
+                else if (count > halfPageSize && count <= PAGE_SIZE)
                 {
-                    nodes1 = nodes.GetRange(0, pageSize1);
-                    nodes2 = nodes.GetRange(pageSize1, count - pageSize1);
+                    nodes1 = nodes.GetRange(0, halfPageSize);
+                    nodes2 = nodes.GetRange(halfPageSize, count - halfPageSize);
                 }
                 else if (count > PAGE_SIZE)
                 {
-                    nodes1 = nodes.GetRange(0, pageSize1);
-                    nodes2 = nodes.GetRange(pageSize1, pageSize1);
+                    nodes1 = nodes.GetRange(0, halfPageSize);
+                    nodes2 = nodes.GetRange(halfPageSize, halfPageSize);
                 }
                 history1.Nodes = nodes1;
                 history2.Nodes = nodes2;
@@ -252,7 +252,7 @@ namespace QUANETIX.FT.App
                 _historyFrm1 = new FormHistory(this, history1, _historyFilePath)
                 {
                     TopLevel = false,
-                    Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)| System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right))),
+                    Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
                     AutoScroll = true,
                     Location = new System.Drawing.Point(centerPanel.Location.X, PAGE_SIZE),
                     Margin = new System.Windows.Forms.Padding(5),
@@ -263,7 +263,7 @@ namespace QUANETIX.FT.App
                     TabIndex = 0,
                     Text = null,
                     StartIndex = 0,
-                    HalfPageSize = 5
+                    HalfPageSize = halfPageSize
                 };
                 // The handler is removed and then added, so rebuilding the list never subscribes
                 // the same handler twice.
@@ -274,7 +274,7 @@ namespace QUANETIX.FT.App
                 _historyFrm2 = new FormHistory(this, history2, _historyFilePath)
                 {
                     TopLevel = false,
-                    Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)| System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right))),
+                    Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
                     AutoScroll = true,
                     Location = new System.Drawing.Point(centerPanel.Location.X + _historyFrm1.Width, PAGE_SIZE),
                     Margin = new System.Windows.Forms.Padding(5),
@@ -284,8 +284,8 @@ namespace QUANETIX.FT.App
                     Style = QUANETIX.UI.UIStyle.Custom,
                     TabIndex = 0,
                     Text = null,
-                    StartIndex = pageSize1,
-                    HalfPageSize = 5
+                    StartIndex = halfPageSize,
+                    HalfPageSize = halfPageSize
                 };
                 _historyFrm2.ExecDeleteCard -= new FormHistory.DeleteCardEventHandler(_historyFrm_DeleteCardEvent);
                 _historyFrm2.ExecDeleteCard += new FormHistory.DeleteCardEventHandler(_historyFrm_DeleteCardEvent);
@@ -317,16 +317,16 @@ namespace QUANETIX.FT.App
             // 
             // uiPagination1
             // 
-            this.uiPagination1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.uiPagination1.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.uiPagination1.AutoScroll = true;
-            this.uiPagination1.FillColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(244)))), ((int)(((byte)(244)))));
+            this.uiPagination1.FillColor = System.Drawing.Color.FromArgb(244, 244, 244);
             this.uiPagination1.Font = new System.Drawing.Font("微软雅黑", 12F);
             this.uiPagination1.Location = new System.Drawing.Point(981, 636);
             this.uiPagination1.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.uiPagination1.MinimumSize = new System.Drawing.Size(1, 1);
             this.uiPagination1.Name = "uiPagination1";
             this.uiPagination1.PagerCount = 5;
-            this.uiPagination1.PageSize = 10;
+            this.uiPagination1.PageSize = PAGE_SIZE;
             this.uiPagination1.RectSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.None;
             this.uiPagination1.Size = new System.Drawing.Size(455, 55);
             this.uiPagination1.Style = QUANETIX.UI.UIStyle.Custom;
@@ -359,19 +359,19 @@ namespace QUANETIX.FT.App
             var nodes = nodecollection.GetRange((pageIndex - 1) * PAGE_SIZE, count);
             var nodes1 = new List<HistoryNode>();
             var nodes2 = new List<HistoryNode>();
-            var pageSize1 = 5;
-            if (count <= pageSize1)
+            var halfPageSize = 5;
+            if (count <= halfPageSize)
             {
                 nodes1.AddRange(nodes);
             }
             else
             {
-                nodes1 = nodes.GetRange(0, pageSize1);
-                nodes2 = nodes.GetRange(pageSize1, count - pageSize1);
+                nodes1 = nodes.GetRange(0, halfPageSize);
+                nodes2 = nodes.GetRange(halfPageSize, count - halfPageSize);
             }
             // The cards are numbered from the page's first entry, so page 2 starts at 11.
             _historyFrm1.StartIndex = (pageIndex - 1) * PAGE_SIZE;
-            _historyFrm2.StartIndex = _historyFrm1.StartIndex + pageSize1;
+            _historyFrm2.StartIndex = _historyFrm1.StartIndex + halfPageSize;
             History h1 = new History();
             h1.Nodes.AddRange(nodes1);
             _historyFrm1.History = h1;
@@ -412,26 +412,25 @@ namespace QUANETIX.FT.App
 
                 // Reopening an entry replaces its node with a copy that has the current time and
                 // the new extract path. This moves it to the front of the time-ordered list.
-                var h = _history?.Nodes?.Find(n => n.Path == _sourceFilePath);
-                if (h != null)
+                var oldNode = _history?.Nodes?.Find(n => n.Path == _sourceFilePath);
+                if (oldNode != null)
                 {
-                    _history.Nodes.Remove(h);
-                    var a = new HistoryNode
+                    _history.Nodes.Remove(oldNode);
+                    var newNode = new HistoryNode
                     {
-                        zbr = h.zbr,
+                        zbr = oldNode.zbr,
                         ModifyTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
-                        ProjectName = h.ProjectName,
-                        Path = h.Path,
+                        ProjectName = oldNode.ProjectName,
+                        Path = oldNode.Path,
                         //最后一次解压后的文件路径
                         Extract = _filePath
                     };
-                    _history.Nodes.Add(a);
+                    _history.Nodes.Add(newNode);
                     XmlHelper.SerializerFile(_history, _historyFilePath);
                 }
             }
             catch(Exception ex)
             {
-                string mess = ex.Message;
                 LogManager.Instance.Error("OpenProject", ex.ToString());
                 WaitHelper.Close();
                 UIMessageDialog.ShowErrorDialog(this, "文件打开失败!", UIStyle.Red);
@@ -535,11 +534,10 @@ namespace QUANETIX.FT.App
                 InfoFrm2 f = (InfoFrm2)centerPanel.Controls[0];
                 if (f != null && f?.pdfFrm != null)
                 {
-                    var mypdfFrm = f.pdfFrm;
                     // The PDF document is released before its form is disposed, which frees the
                     // file handles on the extracted PDFs.
-                    mypdfFrm.PdfViewer.Document?.Dispose();
-                    mypdfFrm.PdfViewer.Document = null;
+                    f.pdfFrm.PdfViewer.Document?.Dispose();
+                    f.pdfFrm.PdfViewer.Document = null;
                     f.pdfFrm.Dispose();
                 }
                 ClearMemory(sender, e);
@@ -606,9 +604,8 @@ namespace QUANETIX.FT.App
                             // of paths.
                             result = true;
                         }
-                        catch(Exception ex)
+                        catch(Exception)
                         {
-                            var mess = ex.Message;
                         }
                        
                     }
@@ -666,9 +663,8 @@ namespace QUANETIX.FT.App
                     DoOpenExternFile(_sourceFilePath);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var ms = ex.Message;
             }
         }
 
@@ -700,8 +696,8 @@ namespace QUANETIX.FT.App
             }
             var isCADecryptOK = true;
             //关闭左右HistoryFrm布局,处理之前打开的文件
-            var h = _history?.Nodes?.Find(n => n.Path == sourceFilePath);
-            if (h != null)
+            var oldNode = _history?.Nodes?.Find(n => n.Path == sourceFilePath);
+            if (oldNode != null)
             {
                 // This cast to InfoFrm2 takes effect only when a document view is the first
                 // control. When the history cards are showing, or the view never opened its PDF
@@ -710,15 +706,14 @@ namespace QUANETIX.FT.App
                 if (c != null && c is InfoFrm2 && (c as InfoFrm2).pdfFrm != null)
                 {
                     var info = c as InfoFrm2;
-                    var mypdfFrm = info.pdfFrm;
-                    mypdfFrm.PdfViewer.Document?.Dispose();
-                    mypdfFrm.PdfViewer.Document = null;
+                    info.pdfFrm.PdfViewer.Document?.Dispose();
+                    info.pdfFrm.PdfViewer.Document = null;
                     info.pdfFrm.Dispose();
                 }
                 ClearMemory(null,null);
 
-                if(!string.IsNullOrWhiteSpace(h.Extract)) FileHelper.DeleteDir(h.Extract);
-                _history.Nodes.Remove(h);
+                if(!string.IsNullOrWhiteSpace(oldNode.Extract)) FileHelper.DeleteDir(oldNode.Extract);
+                _history.Nodes.Remove(oldNode);
             }
             //获取作业文件目录
             _filePath = Path.Combine(PathHelper.AppTemporaryDir, Guid.NewGuid().ToString());
@@ -835,13 +830,13 @@ namespace QUANETIX.FT.App
                 OpenProject(sourceFilePath, _filePath, null, _type,_filePath);
             }
             //判断历史是否存在该文件，并且将该文件置顶
-            if (h != null)
+            if (oldNode != null)
             {
-                _history.Nodes.Remove(h);
+                _history.Nodes.Remove(oldNode);
             }
             // The new node is appended with the current time, so it sorts first the next time the
             // list is loaded.
-            var _h = new HistoryNode
+            var newNode = new HistoryNode
             {
                 zbr = zbr,
                 ModifyTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
@@ -851,7 +846,7 @@ namespace QUANETIX.FT.App
                 //最后一次解压后的文件路径
                 Extract = _filePath
             };
-            _history.Nodes.Add(_h);
+            _history.Nodes.Add(newNode);
             XmlHelper.SerializerFile(_history, _historyFilePath);
         }
 
@@ -883,7 +878,7 @@ namespace QUANETIX.FT.App
                     return null;
                 }
                 WaitHelper.Show("文件解密中，请稍候...");
-                password = AhCaService.DncryptString(keyValue);
+                password = AhCaService.DecryptString(keyValue);
             }
             else if (authType == AuthTypeEnum.eqianbao.GetDescription())
             {
@@ -945,8 +940,8 @@ namespace QUANETIX.FT.App
                     {
                         byte[] buffer = new byte[fs.Length];
                         fs.Read(buffer, 0, (int)fs.Length);
-                        byte[] decryptBtyes = AesEncryptHelper.AESDecrypt(buffer, password + "0");
-                        if (decryptBtyes == null)
+                        byte[] decryptBytes = AesEncryptHelper.AESDecrypt(buffer, password + "0");
+                        if (decryptBytes == null)
                         {
                             isCADecryptOK = false;
                             return;
@@ -956,21 +951,20 @@ namespace QUANETIX.FT.App
                         var newItem = filePath + "\\" + fileNameWithoutExt + ".zip";
                         using (FileStream newfs = new FileStream(newItem, FileMode.Create, FileAccess.ReadWrite))
                         {
-                            newfs.Write(decryptBtyes, 0, decryptBtyes.Length);
+                            newfs.Write(decryptBytes, 0, decryptBytes.Length);
                             newfs.Close();
                             newfs.Dispose();
                         }
                         fs.Close();
                         fs.Dispose();
                         buffer = null;
-                        decryptBtyes = null;
+                        decryptBytes = null;
                         GC.Collect();
                     }
                 });
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var mess = ex.Message;
                 isCADecryptOK = false;
             }
             finally
@@ -990,11 +984,11 @@ namespace QUANETIX.FT.App
         public void TbFileCommonHandle(string filePath)
         {
             WaitHelper.Show("文件处理中，请稍候...");
-            string[] name = Directory.GetFiles(filePath, "*.zip");
+            string[] zipFiles = Directory.GetFiles(filePath, "*.zip");
             string newFileName = filePath + "\\merge.zip";
             using (FileStream fs = new FileStream(newFileName, FileMode.Create, FileAccess.ReadWrite))
             {
-                foreach (var item in name)
+                foreach (var item in zipFiles)
                 {
                     using (FileStream fs1 = new FileStream(item, FileMode.Open, FileAccess.Read))
                     {
@@ -1037,9 +1031,8 @@ namespace QUANETIX.FT.App
                             fs1.Dispose();
                             GC.Collect();
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            var mess = ex.Message;
                         }
                     }
                 }
@@ -1050,29 +1043,29 @@ namespace QUANETIX.FT.App
             //开始解压
             if (System.IO.File.Exists(newFileName))
             {
-                string NewPath = filePath + "\\unZip";
-                Directory.CreateDirectory(NewPath);
-                bool result = SevZipHelper.Un7Z(newFileName, NewPath);
+                string unZipPath = filePath + "\\unZip";
+                Directory.CreateDirectory(unZipPath);
+                bool result = SevZipHelper.Un7Z(newFileName, unZipPath);
                 if (result)
                 {
                     // Deleting happens only after a successful extraction. On failure the merged
                     // archive and the parts stay in place.
-                    DirectoryInfo picDir = new DirectoryInfo(filePath);
-                    FileInfo[] deletefiles = picDir.GetFiles();
-                    foreach (FileInfo fileInfo in deletefiles)
+                    DirectoryInfo dir = new DirectoryInfo(filePath);
+                    FileInfo[] files = dir.GetFiles();
+                    foreach (FileInfo fileInfo in files)
                     {
                         fileInfo.Delete();
                     }
 
-                    picDir = new DirectoryInfo(NewPath);
-                    deletefiles = picDir.GetFiles();
-                    foreach (FileInfo fileInfo in deletefiles)
+                    dir = new DirectoryInfo(unZipPath);
+                    files = dir.GetFiles();
+                    foreach (FileInfo fileInfo in files)
                     {
                         string file = filePath + "\\" + fileInfo.Name;
                         fileInfo.CopyTo(file);
                     }
                     //删除unzip目录
-                    picDir.Delete(true);
+                    dir.Delete(true);
                 }
             }
             WaitHelper.Close();
