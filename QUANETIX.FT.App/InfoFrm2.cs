@@ -55,7 +55,7 @@ namespace QUANETIX.FT.App
             if (!Directory.Exists(_filePath)) UI.UIMessageDialog.ShowErrorDialog(this, "文件打开失败!", UI.UIStyle.Red);
 
             //创建TreeNode对象 
-            TreeNode _root = new TreeNode();
+            TreeNode root = new TreeNode();
             List<TreeNode> treeNodes = new List<TreeNode>();
             switch (_fileType)
             {
@@ -71,11 +71,11 @@ namespace QUANETIX.FT.App
                         foreach (Attachment attachment in _zbAttachmentList)
                         {
                             //JD10--- 每个阶段，用jd替换
-                            var filePath = attachment.Token?.Replace("JD","")?.Trim();
+                            var stage = attachment.Token?.Replace("JD","")?.Trim();
                             // The label suffix is the token without "JD": "JD10" gives "招标基本信息10".
                             // The click handler rebuilds the token from this label, so the two
                             // must stay inverse.
-                            treeNodes.Add(new TreeNode("招标基本信息" + filePath));
+                            treeNodes.Add(new TreeNode("招标基本信息" + stage));
                         }
                     }
                     else
@@ -83,42 +83,42 @@ namespace QUANETIX.FT.App
                         treeNodes.Add(new TreeNode("招标基本信息"));
                     }
                     treeNodes.Add(new TreeNode("招标文件"));
-                    _root = new TreeNode("招标文件", treeNodes.ToArray());
+                    root = new TreeNode("招标文件", treeNodes.ToArray());
                     break;
                 case HistoryControl.FileType.FT_WJMTBWJ:
                 case HistoryControl.FileType.FT_JMTBWJ:
                     treeNodes.Add(new TreeNode("投标基本信息"));
                     treeNodes.Add(new TreeNode("投标文件"));
-                    _root = new TreeNode("投标文件", treeNodes.ToArray());
+                    root = new TreeNode("投标文件", treeNodes.ToArray());
                     break;
                 case HistoryControl.FileType.FT_GCLQD:
                     treeNodes.Add(new TreeNode("工程量清单文件"));
-                    _root = new TreeNode("工程量清单", treeNodes.ToArray());
+                    root = new TreeNode("工程量清单", treeNodes.ToArray());
                     break;
                 // An unknown type adds an empty root with no children.
                 default:break;
             }
             
             //根节点设置图标索引
-            _root.ImageIndex = 0;
+            root.ImageIndex = 0;
 
-            this.uiNavMenu1.Nodes.Add(_root);
+            this.uiNavMenu1.Nodes.Add(root);
 
 
-            foreach (TreeNode ones in this.uiNavMenu1.Nodes)
+            foreach (TreeNode rootNode in this.uiNavMenu1.Nodes)
             {
                 // A tip is set only on nodes with a Name. TreeNode(text) leaves Name empty.
-                if (!string.IsNullOrWhiteSpace(ones.Name))
+                if (!string.IsNullOrWhiteSpace(rootNode.Name))
                 {
                     //一级菜单
-                    this.uiNavMenu1.SetNodeTipsText(ones, "√");
+                    this.uiNavMenu1.SetNodeTipsText(rootNode, "√");
                 }
 
-                foreach (TreeNode sons in ones.Nodes)
+                foreach (TreeNode childNode in rootNode.Nodes)
                 {
-                    if(!string.IsNullOrWhiteSpace(sons.Name))
+                    if(!string.IsNullOrWhiteSpace(childNode.Name))
                     {
-                        this.uiNavMenu1.SetNodeTipsText(sons, "√");
+                        this.uiNavMenu1.SetNodeTipsText(childNode, "√");
                     }
                 }
 

@@ -18,7 +18,7 @@ namespace QUANETIX.FT.App
             this.components = new System.ComponentModel.Container();
             this.lbName = new QUANETIX.UI.UILabel();
             this.lbRequired = new QUANETIX.UI.UILabel();
-            this.txtVale = new System.Windows.Forms.TextBox();
+            this.txtValue = new System.Windows.Forms.TextBox();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.SuspendLayout();
             // 
@@ -38,19 +38,19 @@ namespace QUANETIX.FT.App
             this.lbRequired.Size = new System.Drawing.Size(14, 24);
             this.lbRequired.Text = "*";
             // 
-            // txtVale
+            // txtValue
             // 
-            this.txtVale.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtVale.Font = new System.Drawing.Font("微软雅黑", 10.5F);
-            this.txtVale.Location = new System.Drawing.Point(230, 6);
-            this.txtVale.Size = new System.Drawing.Size(500, 28);
-            this.txtVale.TextChanged += new System.EventHandler(this.txtVale_TextChanged);
+            this.txtValue.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtValue.Font = new System.Drawing.Font("微软雅黑", 10.5F);
+            this.txtValue.Location = new System.Drawing.Point(230, 6);
+            this.txtValue.Size = new System.Drawing.Size(500, 28);
+            this.txtValue.TextChanged += new System.EventHandler(this.txtValue_TextChanged);
             // 
             // LabelInputControl
             // 
             this.Controls.Add(this.lbName);
             this.Controls.Add(this.lbRequired);
-            this.Controls.Add(this.txtVale);
+            this.Controls.Add(this.txtValue);
             this.MinimumSize = new System.Drawing.Size(0, 40);
             this.Name = "LabelInputControl";
             this.Size = new System.Drawing.Size(750, 40);
@@ -60,7 +60,7 @@ namespace QUANETIX.FT.App
 
         private QUANETIX.UI.UILabel lbName;
         private QUANETIX.UI.UILabel lbRequired;
-        public System.Windows.Forms.TextBox txtVale;
+        public System.Windows.Forms.TextBox txtValue;
         private System.Windows.Forms.ToolTip toolTip;
     }
 }

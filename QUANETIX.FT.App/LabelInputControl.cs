@@ -18,19 +18,19 @@ namespace QUANETIX.FT.App
             _item = item;
             lbName.Text = string.IsNullOrWhiteSpace(item.DisplayName) ? item.Text : item.DisplayName;
             lbRequired.Visible = item.Required == "1";
-            txtVale.Name = item.Token;
-            txtVale.Text = item.Value;
-            txtVale.ReadOnly = item.IsReadOnly == "1";
+            txtValue.Name = item.Token;
+            txtValue.Text = item.Value;
+            txtValue.ReadOnly = item.IsReadOnly == "1";
             if (!string.IsNullOrWhiteSpace(item.Tips))
             {
-                toolTip.SetToolTip(txtVale, item.Tips);
+                toolTip.SetToolTip(txtValue, item.Tips);
                 toolTip.SetToolTip(lbName, item.Tips);
             }
         }
 
-        private void txtVale_TextChanged(object sender, EventArgs e)
+        private void txtValue_TextChanged(object sender, EventArgs e)
         {
-            if (!txtVale.ReadOnly) _item.Value = txtVale.Text;
+            if (!txtValue.ReadOnly) _item.Value = txtValue.Text;
         }
     }
 }

@@ -115,7 +115,6 @@ namespace QUANETIX.FT.App
             try
             {
                 var control = (AttachmentControl)sender;
-                var name = control.uiTextBox.Name;
                 var attachment = _attachmentList?.Find(m => m.Token == "唱标附件");
                 switch (eventType)
                 {
@@ -131,10 +130,10 @@ namespace QUANETIX.FT.App
                         // With no stored file name there is nothing to copy, so the download ends
                         // without a message.
                         if (string.IsNullOrWhiteSpace(attachment.Value)) return;
-                        var p = Path.Combine(_filePath, attachment.Value);
-                        if (File.Exists(p))
+                        var storedFile = Path.Combine(_filePath, attachment.Value);
+                        if (File.Exists(storedFile))
                         {
-                            File.Copy(p, filePath, true);
+                            File.Copy(storedFile, filePath, true);
                             UIMessageDialog.ShowInfoDialog(this, "下载成功！", this.Style);
                         }
                         break;
@@ -170,7 +169,7 @@ namespace QUANETIX.FT.App
             };
             if (item.Kind == "number")
             {
-                control.txtVale.KeyPress += txtVale_KeyPress;
+                control.txtValue.KeyPress += txtValue_KeyPress;
             }
             return control;
         }
@@ -179,11 +178,10 @@ namespace QUANETIX.FT.App
         {
             // Shown when the bid-price field is entered, telling the user the price fills in after
             // the bill-of-quantities price is imported.
-            string str = "投标报价不可手动填写，导入工程量投标报价后自动回显";
-            UIMessageTip.Show(str);
+            UIMessageTip.Show("投标报价不可手动填写，导入工程量投标报价后自动回显");
         }
 
-        void txtVale_KeyPress(object sender, KeyPressEventArgs e)
+        void txtValue_KeyPress(object sender, KeyPressEventArgs e)
         {
             //允许输入.
             if (char.IsDigit(e.KeyChar) || e.KeyChar == (char)8 || e.KeyChar == (char)46)

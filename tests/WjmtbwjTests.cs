@@ -28,9 +28,9 @@ namespace QUANETIX.FT.Tests
             var info = ZbwjTests.OpenedInfo(form);
             Assert.Equal(new[] { "投标基本信息", "投标文件" }, Priv.Get<UINavMenu>(info, "uiNavMenu1").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             var page = InfoPage(info);
-            Assert.All(Priv.Get<UITitlePanel>(page, "zbPanel").Controls.OfType<LabelInputControl>(), r => Assert.True(r.txtVale.ReadOnly));
+            Assert.All(Priv.Get<UITitlePanel>(page, "zbPanel").Controls.OfType<LabelInputControl>(), r => Assert.True(r.txtValue.ReadOnly));
             var tb = Priv.Get<UITitlePanel>(page, "tbPanel");
-            Assert.Equal("示例投标人", tb.Controls.OfType<LabelInputControl>().Single(r => !r.txtVale.ReadOnly).txtVale.Text);
+            Assert.Equal("示例投标人", tb.Controls.OfType<LabelInputControl>().Single(r => !r.txtValue.ReadOnly).txtValue.Text);
             Assert.Equal("cb.txt", tb.Controls.OfType<AttachmentControl>().Single().uiTextBox.Text);
 
             ZbwjTests.Click(info, "投标文件");
@@ -86,7 +86,7 @@ namespace QUANETIX.FT.Tests
             Assert.StartsWith("第1阶段", stages[0]);
             Assert.Equal("JD2", GlobalHelper.StageToken);
             var page = InfoPage(ZbwjTests.OpenedInfo(form));
-            Assert.Contains("二阶段投标人", Priv.Get<UITitlePanel>(page, "tbPanel").Controls.OfType<LabelInputControl>().Select(r => r.txtVale.Text));
+            Assert.Contains("二阶段投标人", Priv.Get<UITitlePanel>(page, "tbPanel").Controls.OfType<LabelInputControl>().Select(r => r.txtValue.Text));
             Assert.Equal("示例招标人", XmlHelper.DeserializeByPath<History>(AppFolder.HistoryFile).Nodes.Single().zbr);
             Dialogs.Answer(true, () => form.Close());
         }

@@ -47,8 +47,8 @@ namespace QUANETIX.FT.Tests
             Assert.Equal(new[] { "招标基本信息", "招标文件" }, menu.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             var page = Priv.Get<UIPanel>(info, "uiPanel1").Controls.OfType<ProjectInfoFrm>().Single();
             var rows = Priv.Get<UITitlePanel>(page, "zbPanel").Controls.OfType<LabelInputControl>().Reverse().ToList();
-            Assert.Equal(new[] { "示例项目", "示例招标人", "X/2024/BD01" }, rows.Select(r => r.txtVale.Text));
-            Assert.All(rows, r => Assert.True(r.txtVale.ReadOnly));
+            Assert.Equal(new[] { "示例项目", "示例招标人", "X/2024/BD01" }, rows.Select(r => r.txtValue.Text));
+            Assert.All(rows, r => Assert.True(r.txtValue.ReadOnly));
 
             // a second view of another type leaves this one's type and configuration alone
             new InfoFrm2(node.Extract, null, HistoryControl.FileType.FT_JMTBWJ).Dispose();
@@ -72,7 +72,7 @@ namespace QUANETIX.FT.Tests
             Assert.Equal(new[] { "招标基本信息1", "招标基本信息2", "招标文件" }, menu.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             Click(info, "招标基本信息2");
             var page = Priv.Get<UIPanel>(info, "uiPanel1").Controls.OfType<ProjectInfoFrm>().Single();
-            Assert.Contains("二阶段", Priv.Get<UITitlePanel>(page, "zbPanel").Controls.OfType<LabelInputControl>().Select(r => r.txtVale.Text));
+            Assert.Contains("二阶段", Priv.Get<UITitlePanel>(page, "zbPanel").Controls.OfType<LabelInputControl>().Select(r => r.txtValue.Text));
             Click(info, "招标文件");
             Assert.Equal(1, info.pdfFrm.PdfViewer.Document.PageCount);
             Assert.Equal("阶段招标人", XmlHelper.DeserializeByPath<History>(AppFolder.HistoryFile).Nodes.Single().zbr);
