@@ -990,15 +990,15 @@ namespace QUANETIX.FT.App
             {
                 foreach (var item in zipFiles)
                 {
-                    using (FileStream fs1 = new FileStream(item, FileMode.Open, FileAccess.Read))
+                    using (FileStream partStream = new FileStream(item, FileMode.Open, FileAccess.Read))
                     {
                         try
                         {
-                            long fileSize = fs1.Length;
+                            long fileSize = partStream.Length;
 
-                            byte[] bt = new byte[100];
+                            byte[] buffer = new byte[100];
 
-                            int bufferSize = bt.Length;//缓冲区的大小
+                            int bufferSize = buffer.Length;//缓冲区的大小
 
                             int beginPosition = 0;
 
@@ -1008,12 +1008,12 @@ namespace QUANETIX.FT.App
                             // make it spin forever.
                             while (fileSize > 0)
                             {
-                                fs1.Position = beginPosition;
+                                partStream.Position = beginPosition;
                                 readSize = 0;
                                 if (fileSize < bufferSize)
-                                    readSize = fs1.Read(bt, 0, Convert.ToInt32(fileSize));
+                                    readSize = partStream.Read(buffer, 0, Convert.ToInt32(fileSize));
                                 else
-                                    readSize = fs1.Read(bt, 0, bufferSize);
+                                    readSize = partStream.Read(buffer, 0, bufferSize);
 
                                 if (readSize == 0)
                                 {
@@ -1022,13 +1022,13 @@ namespace QUANETIX.FT.App
 
                                 beginPosition += readSize;
                                 fileSize -= readSize;
-                                fs.Write(bt, 0, readSize);
+                                fs.Write(buffer, 0, readSize);
                                 // This keeps the window responsive while a large part is copied.
                                 Application.DoEvents();
                             }
-                            bt = null;
-                            fs1.Close();
-                            fs1.Dispose();
+                            buffer = null;
+                            partStream.Close();
+                            partStream.Dispose();
                             GC.Collect();
                         }
                         catch (Exception)
